@@ -1,0 +1,61 @@
+using System;
+using System.Runtime.Serialization.Json;
+using static WAVESCommonLib.src.common.util.CalcUtil;
+
+namespace WAVESCommonLib.src.dto.db
+{
+    [Serializable]
+    public class ProfileExt : Profile
+    {
+        /// <summary>
+        /// プロフィール情報(拡張)クラス
+        /// プロフィール情報クラスのDataMemberが機能しないため拡張クラスへ変換を行う
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        public static ProfileExt convertExt(Profile p)
+        {
+            // Builds a new object by copying each field; a field added to Profile stays at its
+            // default here unless it is copied too.
+            ProfileExt su = new ProfileExt();
+            su.s_profile_id = p.s_profile_id;
+            su.profile_id = p.profile_id;
+            su.student_id = p.student_id;
+            su.student_nick_name = p.student_nick_name;
+            su.student_birthday_year = p.student_birthday_year;
+            su.student_birthday_month = p.student_birthday_month;
+            su.student_birthday_day = p.student_birthday_day;
+            su.student_sex = p.student_sex;
+            su.student_grade = p.student_grade;
+            su.student_class = p.student_class;
+            su.student_attendance_number = p.student_attendance_number;
+            // Values are joined without padding, for example 2015, 4 and 3 give "2015/4/3".
+            su.dispStudentBirthday = su.student_birthday_year + "/" + su.student_birthday_month + "/" + su.student_birthday_day;
+            // Only 1 and 2 map to a label, and any other value shows as empty text.
+            if (su.student_sex == 1)
+                su.dispStudentSex = "男";
+            else if (su.student_sex == 2)
+                su.dispStudentSex = "女";
+            else
+                su.dispStudentSex = "";
+            // For example grade 2, class 3 and number 15 give "2年3組15番".
+            su.dispStudentClass = su.student_grade + "年" + su.student_class + "組" + su.student_attendance_number + "番";
+            su.add_date = p.add_date;
+            su.del_flg = p.del_flg;
+            su.demo_flg = p.demo_flg;
+
+            su.LastTrainingDateTime = p.LastTrainingDateTime;
+
+            return su;
+        }
+        public string dispStudentSex { get; set; } = "";
+        public string dispStudentBirthday { get; set; } = "";
+        public string dispStudentClass { get; set; } = "";
+
+        /// <summary>
+        /// Not set from Profile, so it stays empty unless set by the caller.
+        /// </summary>
+        public string comp_date { get; set; } = "";
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace WAVESCommonLib.src.dto.page
+{
+    using WAVESCommonLib.src.common.util;
+
+    public class CommonPageDto
+    {
+        public CommonPageDto()
+        { }
+    }
+}
