@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using opinion.Lib.dto.opinion;
-using opinion.Lib.constant;
 using opinion.Lib.util;
 
 namespace opinion.Lib.dto

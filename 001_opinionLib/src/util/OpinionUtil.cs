@@ -460,7 +460,7 @@ namespace opinion.Lib.util
         }
 
         //師範結果出力用の形式への変換_A   共有
-        public static OpinionOutputTableValuesBase setBaseValues(double soten, string key, string subKey, OpinionOutputTableValuesBase opinionObj)
+        public static T setBaseValues<T>(double soten, string key, string subKey, T opinionObj) where T : OpinionOutputTableValuesBase
         {
             opinionObj.soten = soten.ToString();
             opinionObj.hyokaten = OpinionUtil.getHyoukaTen(key, subKey, opinionObj.soten);

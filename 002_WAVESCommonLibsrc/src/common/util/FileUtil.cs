@@ -120,6 +120,8 @@ namespace WAVESCommonLib.src.common.util
             // CreateDirectory does nothing if the folder already exists, so this method can be
             // called again safely. The rule below is still applied each time.
             Directory.CreateDirectory(filePath);
+            // Access rules exist only on Windows; elsewhere the folder is just created.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             //すべてのユーザのアクセスを許可（フルアクセス）
             FileSystemAccessRule everyone = new FileSystemAccessRule(new NTAccount("everyone"),
                 FileSystemRights.FullControl,

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
-using WAVESCommonLib.src.util;
 
 namespace WAVESCommonLib.src.dto.db
 {

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using Newtonsoft.Json.Linq;
 using System.Collections;
 using System.Collections.Generic;
-using WAVESCommonLib.src.util;
 
 namespace WAVESCommonLib.src.dto.db
 {

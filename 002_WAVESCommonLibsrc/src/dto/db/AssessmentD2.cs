@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
-using WAVESCommonLib.src.dto.dbjson;
 
 namespace WAVESCommonLib.src.dto.db
 {

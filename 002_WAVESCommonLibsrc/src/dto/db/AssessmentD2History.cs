@@ -10,7 +10,6 @@ using Newtonsoft.Json.Linq;
 using log4net;
 
 using WAVESCommonLib.src.common;
-using WAVESCommonLib.src.util;
 
 
 namespace WAVESCommonLib.src.dto.db

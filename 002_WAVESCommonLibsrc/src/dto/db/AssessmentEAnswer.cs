@@ -8,7 +8,6 @@ using System.Data.SQLite;
 using System.Runtime.Serialization;
 using System.Windows.Controls;
 using WAVESCommonLib.src.dto.page;
-using WAVESCommonLib.src.service;
 
 namespace WAVESCommonLib.src.dto.db
 {

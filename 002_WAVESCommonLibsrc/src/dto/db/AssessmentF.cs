@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
 using WAVESCommonLib.src.dto.db;
-using WAVESCommonLib.src.dto.file;
 
 namespace WAVESCommonLib.src.dto.db {
   /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using WAVESCommonLib.src.util;
 
 namespace WAVESCommonLib.src.dto.db {
   /// <summary>

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using WAVESCommonLib.src.dto.file;
 using System.Data.SQLite;
-using WAVESCommonLib.src.util;
 using System;
 using WAVESCommonLib.src.dto.db;
 

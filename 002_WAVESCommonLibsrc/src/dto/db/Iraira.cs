@@ -1,6 +1,5 @@
 using log4net;
 using Newtonsoft.Json.Linq;
-using opinion.Lib.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,8 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Windows;
 using WAVESCommonLib.src.common.constants;
-using WAVESCommonLib.src.common.lib;
-using WAVESCommonLib.src.common.log;
 
 namespace WAVESCommonLib.src.dto.db
 {

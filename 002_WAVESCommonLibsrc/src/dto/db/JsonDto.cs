@@ -7,8 +7,6 @@ using System.Data.SQLite;
 using System.Globalization;
 using System.Runtime.Serialization;
 using WAVESCommonLib.src.common.constants;
-using WAVESCommonLib.src.common.lib;
-using WAVESCommonLib.src.dto.wapi;
 
 namespace WAVESCommonLib.src.dto.db
 {

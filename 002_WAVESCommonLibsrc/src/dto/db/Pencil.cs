@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using opinion.Lib.src.sql.attr;
 using System;
 using System.Collections;
 using System.Collections.Generic;

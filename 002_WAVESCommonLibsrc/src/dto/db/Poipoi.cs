@@ -6,9 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
-using WAVESCommonLib.src.dto.view;
-using static WAVESCommonLib.src.constant.WAVES;
-using static WAVESCommonLib.src.constant.WAVES.TrainingConst;
 
 namespace WAVESCommonLib.src.dto.db
 {

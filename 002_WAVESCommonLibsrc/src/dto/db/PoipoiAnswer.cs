@@ -5,9 +5,6 @@ using System.Collections;
 using System.Data;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
-using WAVESCommonLib.src.dto.view;
-using static WAVESCommonLib.src.constant.TimeLightSetting;
-using static WAVESCommonLib.src.constant.WAVES.TrainingConst;
 
 namespace WAVESCommonLib.src.dto.db
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Data.SQLite;
 using WAVESCommonLib.src;
-using WAVESCommonLib.src.database;
 
 namespace WAVESCommonLib.src.dto.db
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization.Json;
-using static WAVESCommonLib.src.common.util.CalcUtil;
 
 namespace WAVESCommonLib.src.dto.db
 {

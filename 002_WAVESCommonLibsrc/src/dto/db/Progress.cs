@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
 using System.Windows.Controls;
-using WAVESCommonLib.src.db.select;
 
 namespace WAVESCommonLib.src.dto.db
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
-using WAVESCommonLib.src.common.db;
-using WAVESCommonLib.src.util;
 
 namespace WAVESCommonLib.src.dto.db
 {

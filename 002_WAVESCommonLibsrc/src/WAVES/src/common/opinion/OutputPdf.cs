@@ -3,6 +3,7 @@ using PdfSharp.Drawing.Layout;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using System;
 using System.Collections.Generic;
 using System.IO;
