@@ -35,7 +35,7 @@ namespace WAVESCommonLib.src.dto.db
 
         /// <summary>
         /// Joins trn_profile to read s_profile_id. Because this is a left join, a biko row with no
-        /// matching profile gives DBNull in s_profile_id, and Convert.ToInt32 turns that into 0.
+        /// matching profile gives DBNull in s_profile_id, which is read as 0.
         /// </summary>
         public static List<AssessmentBiko> selectWithProfile(SQLiteConnection conn) {
             List<AssessmentBiko> assessmentBiko = new List<AssessmentBiko>();
@@ -50,7 +50,7 @@ namespace WAVESCommonLib.src.dto.db
                 {
 
                     AssessmentBiko bk = new AssessmentBiko();
-                    bk.s_profile_id = Convert.ToInt32(reader["s_profile_id"]);
+                    bk.s_profile_id = reader["s_profile_id"] is DBNull ? 0 : Convert.ToInt32(reader["s_profile_id"]);
                     bk.profile_id = Convert.ToInt32(reader["profile_id"]);
                     bk.assessment_count = Convert.ToInt32(reader["assessment_count"]);
                     bk.type = Convert.ToString(reader["type"]);

@@ -208,9 +208,7 @@ namespace WAVESCommonLib.src.dto.db
                             ArrayList resultList = progressDetail.result[jsonKey];
                             foreach (JObject result in resultList)
                             {
-                                // setJsonValue is passed this.s_profile_id, not
-                                // progress.profile_id, so on registration the value is 0.
-                                dto.setJsonValue(s_profile_id, progress.assessment_count, progressDetail.assessment_type, result);
+                                dto.setJsonValue(progress.profile_id, progress.assessment_count, progressDetail.assessment_type, result);
                                 dto.insert(conn);
                             }
                         }
