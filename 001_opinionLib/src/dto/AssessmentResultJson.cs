@@ -76,14 +76,19 @@ namespace opinion.Lib.dto
                 yearAge--;
             }
 
-            // Months count only from the month numbers and ignore the day, so born 09/20 and
-            // tested 09/10 gives 6歳0ヶ月 even though the birthday is ten days off.
+            // A month is taken off when the test day comes before the birth day, so born 09/20
+            // and tested 09/10 gives 5歳11ヶ月.
             int monthAge = startDate.Month - birthdayDt.Month;
             if (startDate.Month < birthdayDt.Month)
             {
-                // Wraps across the year end, e.g. born in October, tested in March: 12 - 10 + 3 =
+                // Wraps across the year end, e.g. born 10/01, tested 03/01: 12 - 10 + 3 =
                 // 5 months.
                 monthAge = 12 - birthdayDt.Month + startDate.Month;
+            }
+            if (startDate.Day < birthdayDt.Day)
+            {
+                monthAge--;
+                if (monthAge < 0) monthAge = 11;
             }
 
             return yearAge.ToString() + "歳" + monthAge.ToString() + "ヶ月"; ;
@@ -109,6 +114,11 @@ namespace opinion.Lib.dto
             if (today.Month < birthdayDt.Month)
             {
                 monthAge = 12 - birthdayDt.Month + today.Month;
+            }
+            if (today.Day < birthdayDt.Day)
+            {
+                monthAge--;
+                if (monthAge < 0) monthAge = 11;
             }
 
             // The "00" format keeps two digits only up to 99 years; a larger age would give five
