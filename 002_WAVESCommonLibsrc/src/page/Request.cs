@@ -177,6 +177,11 @@ namespace WAVESCommonLib.src.page
         public static bool internetConnected()
         {
             int dwConnectionState;
+            // wininet.dll exists only on Windows.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+            }
             if (InternetGetConnectedState(out dwConnectionState, 0))
             {
                 return true;

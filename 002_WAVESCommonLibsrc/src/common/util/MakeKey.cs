@@ -50,6 +50,11 @@ namespace WAVESCommonLib.src.common.util
             ManagementObjectSearcher mos = null;
             ManagementObjectCollection moc6 = null;
             string cpuId = null;
+            // WMI exists only on Windows; elsewhere this machine's id stands in for the CPU id.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return System.IO.File.ReadAllText("/etc/machine-id").Trim();
+            }
             try
             {
                 // CPUの情報
