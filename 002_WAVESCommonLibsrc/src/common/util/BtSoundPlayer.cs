@@ -16,6 +16,27 @@ namespace WAVESCommonLib.src.common.util
 
         private BtSoundPlayer() { }
 
+        /// <summary>
+        /// 再生。再生が終わるとcallBackを呼びます。
+        /// </summary>
+        /// <param name="soundFile"></param>
+        public static void play(string soundFile, CompleteCallBack callBack = null)
+        {
+            stop();
+            instance.callBack = callBack;
+            instance.handler = new WMPLib._WMPOCXEvents_PlayStateChangeEventHandler(instance.playStateChange);
+            dynamic player = instance.player;
+            player.PlayStateChange += instance.handler;
+
+            // Sound files are resolved relative to the executable's folder, as in SoundPlayerWav.
+            string exePath = Environment.GetCommandLineArgs()[0];
+            string exeFullPath = System.IO.Path.GetFullPath(exePath);
+            string startupPath = System.IO.Path.GetDirectoryName(exeFullPath);
+
+            player.URL = startupPath + "/Resources/sound/" + soundFile;
+            player.controls.play();
+        }
+
         public static void stop()
         {
             if (instance.handler != null)
