@@ -11,7 +11,7 @@ namespace Tests
         /// <summary>Writes a 0.1 s silent 8 kHz mono WAV where SoundPlayerWav looks for sounds.</summary>
         static string writeWav(string name)
         {
-            string dir = Path.GetDirectoryName(Path.GetFullPath(Environment.GetCommandLineArgs()[0])) + "/Resources/sound/";
+            string dir = TestSetup.hostDir() + "Resources/sound/";
             Directory.CreateDirectory(dir);
             int samples = 800;
             using (var w = new BinaryWriter(File.Create(dir + name)))
@@ -25,7 +25,7 @@ namespace Tests
         }
 
         [Fact]
-        public void playSync_returns_andPlayThenStopReturns()
+        public void playSync_returns_andPlayOrRepeatThenStopReturns()
         {
             string wav = writeWav("test.wav");
             // playSync is async void: it has played the whole file once the thread is done with it.
@@ -34,8 +34,11 @@ namespace Tests
             Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
 
             SoundPlayerWav.play(wav);
+            Thread.Sleep(300);
+            SoundPlayerWav.stop();
+
             SoundPlayerWav.repeat(wav);
-            Thread.Sleep(200);
+            Thread.Sleep(300);
             SoundPlayerWav.stop();
         }
     }

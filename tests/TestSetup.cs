@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using WAVESCommonLib.src.common.util;
 using Xunit;
@@ -15,5 +16,17 @@ namespace Tests
             string db = FileUtil.getSaveDataPath() + "waves.db";
             if (File.Exists(db)) File.Delete(db);
         }
+
+        /// <summary>The folder of the running executable (the test host), where the libraries look for Resources/.</summary>
+        public static string hostDir()
+        {
+            return Path.GetDirectoryName(Path.GetFullPath(Environment.GetCommandLineArgs()[0])) + "/";
+        }
+
+        /// <summary>The tests' output folder.</summary>
+        public static string testDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+
+        /// <summary>The sample data of examples/ReportExample, copied beside the tests.</summary>
+        public static string dataDir = testDir + "data/";
     }
 }
