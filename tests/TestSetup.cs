@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Data.SQLite;
 using WAVESCommonLib.src.common.util;
+using WAVESCommonLib.src.dto.db;
 using Xunit;
 
 // The tests share the save folder (/usr/share/WAVES) and opinionLib's static tables.
@@ -15,6 +17,39 @@ namespace Tests
         {
             string db = FileUtil.getSaveDataPath() + "waves.db";
             if (File.Exists(db)) File.Delete(db);
+        }
+
+        /// <summary>An empty database with all tables, as Dao makes it.</summary>
+        public static void freshDatabase()
+        {
+            removeDatabase();
+            Dao.createDbAndTables();
+        }
+
+        /// <summary>Runs work on an open connection to the database.</summary>
+        public static T withConnection<T>(Func<SQLiteConnection, T> work)
+        {
+            using (SQLiteConnection conn = Dao.getConnection())
+            {
+                conn.Open();
+                return work(conn);
+            }
+        }
+
+        public static void withConnection(Action<SQLiteConnection> work)
+        {
+            withConnection(conn => { work(conn); return 0; });
+        }
+
+        /// <summary>A new pupil (profile_id 0) as a registration screen fills it.</summary>
+        public static Profile pupil(string studentId, string nickName, int grade, string schoolClass, int sex = 1, string addDate = "20230401090000")
+        {
+            return new Profile
+            {
+                student_id = studentId, student_nick_name = nickName, student_birthday_year = "2014", student_birthday_month = "03",
+                student_birthday_day = "15", student_sex = sex, student_grade = grade, student_class = schoolClass,
+                student_attendance_number = 5, add_date = addDate
+            };
         }
 
         /// <summary>The folder of the running executable (the test host), where the libraries look for Resources/.</summary>
