@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using WAVESCommonLib.src.dto.db;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Assessment rounds and their answers, through the sync bundle that carries them.</summary>
+    public class RoundsTest
+    {
+        /// <summary>
+        /// A registration bundle (s_profile_id 0) for pupil 1 holding the sample's two rounds: round 2 with
+        /// all twelve assessment types, round 1 with A1.
+        /// </summary>
+        public static JsonDto sampleBundle()
+        {
+            JObject sample = JObject.Parse(File.ReadAllText(TestSetup.dataDir + "assessmentResult.json"));
+            var bundle = new JObject { ["s_profile_id"] = 0, ["progress"] = new JArray(sample["progress"], sample["diffProgressList"][0]) };
+            JsonDto dto = bundle.ToObject<JsonDto>();
+            dto.profile_id = 1;
+            return dto;
+        }
+
+        /// <summary>What the pupil's bundle sends: setJsonData, as JSON.</summary>
+        static JObject sent(Profile pupil)
+        {
+            return TestSetup.withConnection(conn => JObject.FromObject(JsonDto.setJsonData(conn, new List<Profile> { pupil }, null)));
+        }
+
+        static Profile pupil1()
+        {
+            Profile p = TestSetup.pupil("1001", "たろう", 3, "2");
+            p.profile_id = 1;
+            return p;
+        }
+
+        [Fact]
+        public void bundle_savesEveryTypesRows_underThePupil_andSendsThemAgain()
+        {
+            TestSetup.freshDatabase();
+            JsonDto bundle = sampleBundle();
+            Assert.True(TestSetup.withConnection(conn => bundle.insert(conn)));
+
+            JObject first = sent(pupil1());
+            JArray progress = (JArray)first["progress"];
+            Assert.Equal(2, progress.Count);
+            JObject round2 = (JObject)progress.First(p => (int)p["assessment_count"] == 2);
+            Assert.Equal("20230301100000", (string)round2["start_date"]);
+            foreach (ProgressDetail detail in bundle.progress[0].progressDetail)
+            {
+                JObject stored = (JObject)round2["progress_detail"].First(d => (string)d["assessment_type"] == detail.assessment_type)["result"];
+                foreach (var key in detail.result.Keys)
+                {
+                    Assert.True(detail.result[key].Count == ((JArray)stored[key]).Count, detail.assessment_type + " " + key);
+                }
+            }
+
+            // Into a fresh database, the sent bundle brings the same rows back.
+            TestSetup.freshDatabase();
+            JsonDto again = JsonConvert.DeserializeObject<JsonDto>(first.ToString());
+            again.profile_id = 1;
+            TestSetup.withConnection(conn => again.insert(conn));
+            Assert.Equal(first.ToString(), sent(pupil1()).ToString());
+        }
+
+        [Fact]
+        public void reportCells_ofTheSavedRounds()
+        {
+            TestSetup.freshDatabase();
+            TestSetup.withConnection(conn =>
+            {
+                sampleBundle().insert(conn);
+
+                Assert.Equal(new[] { "60.0", "2/1/2", "5", "6", "0.83" }, AssessmentA.getResultToList(conn, 1, 2, "A1"));
+                Assert.Equal(new[] { "", "", "", "", "" }, AssessmentA.getResultToList(conn, 1, 1, "A2"));
+
+                List<AssessmentBaseDto> d2 = new AssessmentD2().getResultData(conn, 1, 2, "D2");
+                Assert.Equal(4, d2.Count);
+                Assert.Equal(new[] { "0", "2/6/7", "[2:1.0]/[6:1.0]/[7:1.0]", "30.0" }, d2[0].toList(conn));
+                // Button 16 was chosen, then cleared: it is no longer among the answers.
+                Assert.Equal("3/9", d2[1].toList(conn)[1]);
+
+                List<AssessmentBaseDto> e = new AssessmentE().getResultData(conn, 1, 2, "E");
+                Assert.Equal(new[] { "1", "1-2/1-2/DEL-1-2", "40.0" }, e[0].toList(conn));
+                Assert.Equal(new[] { "", "", "" }, new AssessmentE().getPracticeToList(conn, 1, 2, "E", 0));
+            });
+        }
+
+        [Fact]
+        public void progress_updatesAndChangesItsRound()
+        {
+            TestSetup.freshDatabase();
+            WAVESCommonLib.src.page.ProfileCommon.registProfile(TestSetup.pupil("1001", "たろう", 3, "2"));
+            TestSetup.withConnection(conn =>
+            {
+                sampleBundle().insert(conn);
+                Assert.Equal(2, Progress.getAssessmentCountMax(conn, 1));
+                Assert.Equal("20230301100000", Progress.getMaxAssessmentCountProgress(conn, 1).start_date);
+
+                ProgressDetail.updateProgress(conn, 1, 2, "A1", 1);
+                ProgressDetail.updateCompDate(conn, 1, 2, "A1", "20230302120000");
+                ProgressDetail a1 = ProgressDetail.select(conn, 1, 2).Single(d => d.assessment_type == "A1");
+                Assert.Equal(1, a1.progress);
+                Assert.Equal("20230302120000", a1.comp_date);
+
+                Progress.changeAssessmentCount(conn, 1, 2, 3);
+                ProgressDetail.changeAssessmentCount(conn, 1, 2, 3);
+                AssessmentA.changeAssessmentCount(conn, 1, 2, 3);
+                Assert.Empty(Progress.select(conn, 1, 2));
+                Assert.Single(Progress.select(conn, 1, 3));
+                Assert.Equal(12, ProgressDetail.select(conn, 1, 3).Count);
+                Assert.Equal("5", AssessmentA.getResultToList(conn, 1, 3, "A1")[2]);
+
+                Progress.delete(conn, 1, 3);
+                Assert.Empty(Progress.select(conn, 1, 3));
+            });
+        }
+    }
+}
