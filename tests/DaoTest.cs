@@ -33,5 +33,30 @@ namespace Tests
             Dao.createDbAndTables();
             Assert.Single(appData());
         }
+
+        [Fact]
+        public void deleteTranTables_emptiesTheTrnTables_andKeepsTheNotes()
+        {
+            TestSetup.freshDatabase();
+            WAVESCommonLib.src.page.ProfileCommon.registProfile(TestSetup.pupil("1001", "たろう", 3, "1"));
+            TestSetup.withConnection(conn =>
+            {
+                RoundsTest.sampleBundle().insert(conn);
+                new AssessmentBiko { profile_id = 1, assessment_count = 2, type = "A1", biko = "メモ" }.insert(conn);
+                Reward.compReword(conn, 1, 7);
+            });
+
+            Dao.deleteTranTables();
+
+            TestSetup.withConnection(conn =>
+            {
+                Assert.Empty(Profile.select(conn));
+                Assert.Empty(Progress.selectByProfileId(conn, 1));
+                Assert.Empty(AssessmentA.select(conn, 1, 2, "A1"));
+                Assert.Empty(Reward.select(conn, 1));
+                Assert.Single(AssessmentBiko.select(conn));
+            });
+            Assert.Empty(appData());
+        }
     }
 }
