@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using WAVESCommonLib.src.common.util;
 using WAVESCommonLib.src.data.db;
 using WAVESCommonLib.src.dto.db;
 using WAVESCommonLib.src.page;
@@ -78,6 +79,22 @@ namespace Tests
                 Assert.Equal(1, Profile.checkDuplicateStudentId(conn, "1001", 500).profile_id);
                 Assert.Null(Profile.checkDuplicateStudentId(conn, "9999", 500));
             });
+        }
+
+        [Fact]
+        public void profileUtil_convertExt_formatsTheListColumns()
+        {
+            Profile p = TestSetup.pupil("1001", "たろう", 3, "1", 2);
+            p.student_birthday_month = "3";
+            ProfileExt ext = ProfileUtil.convertExt(p);
+            Assert.Equal("2014年03月15日", ext.dispStudentBirthday);
+            Assert.Equal("女", ext.dispStudentSex);
+            Assert.Equal("3年1組5番", ext.dispStudentClass);
+            // A date that does not exist is shown as its digits.
+            p.student_birthday_day = "31";
+            p.student_birthday_month = "2";
+            Assert.Equal("20140231", ProfileUtil.convertExt(p).dispStudentBirthday);
+            Assert.True(Directory.Exists(ProfileUtil.getCsvDir()));
         }
 
         [Fact]

@@ -90,6 +90,30 @@ namespace Tests
         }
 
         [Fact]
+        public void answersFromTheScreen_areSavedUnderTheRunningRound()
+        {
+            TestSetup.freshDatabase();
+            var run = new TestRunData { profile = pupil1(), screenContentsIdList = new List<string> { "WVP11101UC" }, runCnt = 3 };
+            TestSetup.withConnection(conn =>
+            {
+                new AssessmentA { question_no = 1, point = 2 }.insert(conn, run);
+                new AssessmentA { question_no = 2, point = -1 }.insert(conn, run);
+                // An unscored question is listed but counts in neither sum.
+                Assert.Equal(new[] { "60.0", "2/-1", "2", "2", "1.00" }, AssessmentA.getResultToList(conn, 1, 3, "A1"));
+
+                run.screenContentsIdList = new List<string> { "WVP12001UC" };
+                new AssessmentF { answer_type = 0, question_no = 1, answer_no = 1, currect_result = 1, answer_result = 2, passed_time = "4500" }.insert(conn, run);
+                new AssessmentF { answer_type = 0, question_no = 1, answer_no = 2, currect_result = 0, answer_result = 3, passed_time = "3200" }.insert(conn, run);
+                // Several tries at one practice question are joined in answer order.
+                Assert.Equal(new[] { "1/0", "2/3", "4.5/3.2" }, new AssessmentF().getPracticeToList(conn, 1, 3, "F1", 0));
+                Assert.Equal(new[] { "", "", "" }, new AssessmentF().getPracticeToList(conn, 1, 3, "F1", 1));
+
+                AssessmentA.delete(conn, 1, 3, "A1");
+                Assert.Empty(AssessmentA.select(conn, 1, 3, "A1"));
+            });
+        }
+
+        [Fact]
         public void progress_updatesAndChangesItsRound()
         {
             TestSetup.freshDatabase();
