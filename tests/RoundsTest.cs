@@ -67,6 +67,34 @@ namespace Tests
         }
 
         [Fact]
+        public void bundle_ofASyncedPupil_sendsOnlyWhatTheServerLacks()
+        {
+            TestSetup.freshDatabase();
+            JsonDto received = sampleBundle();
+            received.s_profile_id = 1203;
+            TestSetup.withConnection(conn => received.insert(conn));
+
+            Profile pupil = pupil1();
+            pupil.s_profile_id = pupil.profile_id = 1203;
+            var server = new JsonProgressIndexDto { s_profile_id = 1203, profile = new Profile { add_date = pupil.add_date } };
+            foreach (var (type, compDate) in new[] { ("A1", "20230301110000"), ("B", "20230301090000"), ("C1", "") })
+                server.progress.Add(new ProgressIndexDto { assessment_count = 2, start_date = "20230301100000", assessment_type = type, comp_date = compDate, progress = 9 });
+
+            JsonDto sent = TestSetup.withConnection(conn => JsonDto.setJsonData(conn, new List<Profile> { pupil }, new Dictionary<int, JsonProgressIndexDto> { { 1203, server } }));
+            Assert.Empty(sent.profile);
+            List<ProgressDetail> round2 = sent.progress.Single(p => p.assessment_count == 2).progressDetail;
+            // Same completion date: not sent. Newer, undated on the server, or unknown to it: sent in full.
+            Assert.Empty(round2.Single(d => d.assessment_type == "A1").result);
+            Assert.Equal(7, round2.Single(d => d.assessment_type == "B").result["assessment_b_result"].Count);
+            Assert.Equal(3, round2.Single(d => d.assessment_type == "C1").result["assessment_c1_result"].Count);
+            Assert.Equal(3, round2.Single(d => d.assessment_type == "E").result["assessment_e_result"].Count);
+
+            pupil.add_date = "20230601000000";
+            sent = TestSetup.withConnection(conn => JsonDto.setJsonData(conn, new List<Profile> { pupil }, new Dictionary<int, JsonProgressIndexDto> { { 1203, server } }));
+            Assert.Single(sent.profile);
+        }
+
+        [Fact]
         public void reportCells_ofTheSavedRounds()
         {
             TestSetup.freshDatabase();
