@@ -34,7 +34,7 @@ namespace Tests
                 answerResult1 = new List<int[]> { new[] { 1, 2 } },
                 answerResult2 = new List<int[]>()
             };
-            Assert.Equal(new[] { "12.3", "2", "1-2/3-4", "", "0", "1-2", "" }, line.toList());
+            Assert.Equal(new[] { "12.3", "2", "1-2/3-4", "", "0", "1-2", "" }, line.toList(true));
         }
 
         static List<object> records(int count)

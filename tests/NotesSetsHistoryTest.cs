@@ -159,8 +159,11 @@ namespace Tests
             Assert.Equal(new[] { "" }, shown.testList[1].toList());
             Assert.True(shown.reqSaiten);
 
-            history.profile = TestSetup.pupil("1001", "たろう", 3, "1");
-            Assert.Equal(new[] { "0", "1001", "たろう", "2014", "03", "15", "男", "3", "1", "5", "2", "20230301100000" }, history.toList());
+            // The row of a stored round carries its pupil's profile id.
+            TestSetup.freshDatabase();
+            TestSetup.withConnection(conn => RoundsTest.sampleBundle().insert(conn));
+            history.profile = TestHistory.convertTestHistory(TestSetup.withConnection(conn => Progress.selectByProfileId(conn, 1)))[0].profile;
+            Assert.Equal(new[] { "1", "1001", "たろう", "2014", "3", "15", "男", "3", "2", "0", "2", "20230301100000" }, history.toList(true));
 
             TestHistory dummy = TestHistory.createDispTestHistory();
             Assert.Equal(TestHistory.RUN_CNT_DUMMY_ROW, dummy.runCnt);

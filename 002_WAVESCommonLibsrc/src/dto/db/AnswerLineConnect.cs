@@ -110,9 +110,8 @@ namespace WAVESCommonLib.src.dto.db
         [Conditional("DEBUG")]
         static void outputData(List<string> list)
         {
-            // Only three labels exist while toList passes seven values, so the fourth value would
-            // index past the end of this array.
-            string[] itemArray = { "正誤", "回答", "経過時間" };
+            // The labels follow the seven columns toList emits, in the same order.
+            string[] itemArray = { "経過時間", "レベル", "問題1", "問題2", "正誤", "回答1", "回答2" };
             for (int i = 0; i < list.Count; i++)
                 Console.WriteLine(itemArray[i] + ":" + list[i]);
         }

@@ -42,6 +42,7 @@ namespace WAVESCommonLib.src.dto.db
                 tmp.runCnt = progress.assessment_count;
                 tmp.runDate = progress.start_date;
                 Profile p = new Profile();
+                p.profile_id = progress.profile_id;
                 p.student_attendance_number = progress.student_attendance_number;
                 p.student_birthday_day = progress.student_birthday_day;
                 p.student_birthday_month = progress.student_birthday_month;
