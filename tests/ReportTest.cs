@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Newtonsoft.Json.Linq;
@@ -45,9 +46,11 @@ namespace Tests
             Assert.Equal("3", (string)d["assessmentB"]["B1割増あり"]["soten"]);
             Assert.Equal("1", (string)d["assessmentB"]["B1割増なし"]["falseNum"]);
             Assert.Equal("30", (string)d["assessmentB"]["B1割増なし"]["appearanceRate"]);
-            Assert.Equal("0.18", (string)d["assessmentB"]["B1割増なし"]["reactionCV"]);
+            // Reaction times are those of the correct answers alone: 8 s and 12 s, not the wrong 9 s.
+            Assert.Equal(new[] { "10.00", "0.20" }, new[] { (string)d["assessmentB"]["B1割増なし"]["reactionAve"], (string)d["assessmentB"]["B1割増なし"]["reactionCV"] });
             Assert.Equal("50", (string)d["assessmentB"]["B1割増なし"]["reactionAppearanceRate"]);
             Assert.Equal("40", (string)d["assessmentC"]["C120問"]["appearanceRate"]);
+            Assert.Equal("15.00", (string)d["assessmentC"]["C120問"]["reactionMax"]);
             // C4 and D1: the last question's estimated ability less 1.5 and 0.5, looked up in the ability table.
             Assert.Equal("1.70", (string)d["assessmentC"]["C4"]["soten"]);
             Assert.Equal("9", (string)d["assessmentC"]["C4"]["hyokaten"]);
@@ -103,6 +106,11 @@ namespace Tests
             Assert.Equal("9", OpinionUtil.getHyoukaTenByAbility("C4", "3.50"));
             Assert.Equal("9歳", OpinionUtil.getTestAgeByAbility("C4", "3.50"));
             Assert.Equal("5", OpinionUtil.getHyoukaTenByAbility("C4", "1.00"));
+            Assert.Equal("5", OpinionUtil.getHyoukaTenByAbility("C4", "0.50"));
+
+            // An empty time is skipped and not counted: the mean of 1 s and 3 s is 2 s.
+            opinionLib.documentReactionAppearanceRate = JObject.Parse("{'B1': {'0': '80', '0.5': '20'}}");
+            Assert.Equal("2.00", OpinionUtil.setReactionValues(new List<string> { "1000", "", "3000" }, "B1")[2]);
 
             opinionLib.documentDiffAppearanceRate = JObject.Parse("{'E': {'-2': '5', '0': '50', '2': '95'}}");
             Assert.Equal("95", OpinionUtil.setHyokaDiffPercentile("9", "2", "E"));

@@ -169,7 +169,7 @@ namespace opinion.Lib.dto
                     }
                 }
                 //合格時の回答時間
-                seikaiPassedTimeList.Add(assessmentB.passed_time);
+                if (assessmentB.currect_result == 1) seikaiPassedTimeList.Add(assessmentB.passed_time);
             }
             // Only the base values are set on the premium entry. The counts, rates and reaction
             // statistics go on the plain entry alone.

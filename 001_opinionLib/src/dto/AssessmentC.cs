@@ -213,7 +213,7 @@ namespace opinion.Lib.dto
                     }
                 }
                 //合格時の回答時間
-                seikaiPassedTimeList.Add(assessmentC.passed_time);
+                if (assessmentC.currect_result == 1) seikaiPassedTimeList.Add(assessmentC.passed_time);
             }
             opinionResult1min = OpinionUtil.setBaseValues(mitiationSoten, assessmentType, "1分達成", opinionResult1min);
             OpinionResultseikai = OpinionUtil.setBaseValues(seikai, assessmentType, "1分正答", OpinionResultseikai);
@@ -287,7 +287,7 @@ namespace opinion.Lib.dto
                     }
                 }
                 //合格時の回答時間
-                seikaiPassedTimeList.Add(assessmentC.passed_time);
+                if (assessmentC.currect_result == 1) seikaiPassedTimeList.Add(assessmentC.passed_time);
             }
             OpinionResultseikai.soten = seikai.ToString();
             OpinionResultseikai.countNum = countNum.ToString();

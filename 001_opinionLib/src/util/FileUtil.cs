@@ -59,10 +59,11 @@ namespace opinion.Lib.util
             {
                 var fileStream = new System.IO.FileStream(path, FileMode.Open, FileAccess.Read);
                 var converter = new JsonSerializer();
-                var reader = new StreamReader(fileStream);
-
-                value = converter.Deserialize<T>(new JsonTextReader(reader));
-                reader.Close();
+                using (var reader = new StreamReader(fileStream))
+                {
+                    value = converter.Deserialize<T>(new JsonTextReader(reader));
+                    reader.Close();
+                }
             }
             return value;
         }

@@ -176,10 +176,9 @@ namespace opinion.Lib.util
             string targetKey = "";
 
             // キーの最大最小値
-            double minValue = 0;
-            // The minimum and maximum start at 0 instead of at the first key, so with all keys
-            // above 0 the minimum stays 0.
-            double maxValue = 0;
+            double minValue = double.MaxValue;
+            // The minimum and maximum start beyond every key, so the first key read sets both.
+            double maxValue = double.MinValue;
 
             // 近似値をキーとしてもつ
             foreach (var d in dictObj)
@@ -504,6 +503,8 @@ namespace opinion.Lib.util
             double min = 0;
             double total = 0;
             double totalPow = 0;
+            // Empty entries are skipped, so only the times read are counted.
+            int count = 0;
 
             // 反応時間をmc秒から秒に変換して算出
             foreach (var d in passedTimeList)
@@ -525,12 +526,13 @@ namespace opinion.Lib.util
                 }
                 total += elemTime;
                 totalPow += elemTime * elemTime;
+                count++;
             }
 
             // 平均
-            var avg = total / passedTimeList.Count;
+            var avg = total / count;
             // 分散
-            var hensa = (totalPow / passedTimeList.Count) - (avg * avg);
+            var hensa = (totalPow / count) - (avg * avg);
             // 標準偏差
             var hyojunhensa = Math.Sqrt(hensa);
 
