@@ -38,6 +38,8 @@ namespace Tests
             Assert.Single(after);
             Assert.Equal("たろうくん", after[0].student_nick_name);
             Assert.Equal(3, ProfileCommon.getStudentDataSort("", "", "", 1, 1).Count);
+            // Each call has closed the database file again.
+            Assert.Equal(0, TestSetup.openDatabaseHandles());
         }
 
         [Fact]

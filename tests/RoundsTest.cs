@@ -77,8 +77,11 @@ namespace Tests
             Profile pupil = pupil1();
             pupil.s_profile_id = pupil.profile_id = 1203;
             var server = new JsonProgressIndexDto { s_profile_id = 1203, profile = new Profile { add_date = pupil.add_date } };
-            foreach (var (type, compDate) in new[] { ("A1", "20230301110000"), ("B", "20230301090000"), ("C1", "") })
+            foreach (var (type, compDate) in new[] { ("A1", "20230301110000"), ("B", "20230301090000"), ("C1", ""), ("D1", "") })
                 server.progress.Add(new ProgressIndexDto { assessment_count = 2, start_date = "20230301100000", assessment_type = type, comp_date = compDate, progress = 9 });
+            // D1 is still going on here, and further on than the server has it.
+            TestSetup.withConnection(conn => ProgressDetail.updateCompDate(conn, 1203, 2, "D1", ""));
+            server.progress.Last().progress = 4;
 
             JsonDto sent = TestSetup.withConnection(conn => JsonDto.setJsonData(conn, new List<Profile> { pupil }, new Dictionary<int, JsonProgressIndexDto> { { 1203, server } }));
             Assert.Empty(sent.profile);
@@ -88,6 +91,7 @@ namespace Tests
             Assert.Equal(7, round2.Single(d => d.assessment_type == "B").result["assessment_b_result"].Count);
             Assert.Equal(3, round2.Single(d => d.assessment_type == "C1").result["assessment_c1_result"].Count);
             Assert.Equal(3, round2.Single(d => d.assessment_type == "E").result["assessment_e_result"].Count);
+            Assert.NotEmpty(round2.Single(d => d.assessment_type == "D1").result["assessment_d1_result"]);
 
             pupil.add_date = "20230601000000";
             sent = TestSetup.withConnection(conn => JsonDto.setJsonData(conn, new List<Profile> { pupil }, new Dictionary<int, JsonProgressIndexDto> { { 1203, server } }));
@@ -110,6 +114,11 @@ namespace Tests
                 Assert.Equal(new[] { "0", "2/6/7", "[2:1.0]/[6:1.0]/[7:1.0]", "30.0" }, d2[0].toList(conn));
                 // Button 16 was chosen, then cleared: it is no longer among the answers.
                 Assert.Equal("3/9", d2[1].toList(conn)[1]);
+                // Button 5 was chosen, cleared and chosen again: it is an answer.
+                int ser = 1;
+                foreach (int selected in new[] { 1, 0, 1 })
+                    new AssessmentD2History { profile_id = 1, assessment_count = 2, answer_type = 1, question_no = 3, answer_no = 1, ser = ser++, button_no = 5, selected = selected, passed_time = "1000" }.insert(conn);
+                Assert.Equal("5", d2[2].toList(conn)[1]);
 
                 List<AssessmentBaseDto> e = new AssessmentE().getResultData(conn, 1, 2, "E");
                 Assert.Equal(new[] { "1", "1-2/1-2/DEL-1-2", "40.0" }, e[0].toList(conn));
@@ -134,11 +143,15 @@ namespace Tests
                 new AssessmentF { answer_type = 0, question_no = 1, answer_no = 2, currect_result = 0, answer_result = 3, passed_time = "3200" }.insert(conn, run);
                 // Several tries at one practice question are joined in answer order.
                 Assert.Equal(new[] { "1/0", "2/3", "4.5/3.2" }, new AssessmentF().getPracticeToList(conn, 1, 3, "F1", 0));
+                Assert.Equal(2, AssessmentF.select(conn, 1, 3, "F1").Count);
+                Assert.Empty(new AssessmentF().getResultData(conn, 1, 3, "F1"));
                 Assert.Equal(new[] { "", "", "" }, new AssessmentF().getPracticeToList(conn, 1, 3, "F1", 1));
 
                 AssessmentA.delete(conn, 1, 3, "A1");
                 Assert.Empty(AssessmentA.select(conn, 1, 3, "A1"));
             });
+            // The connection is closed and its reads with it, so the database file is closed.
+            Assert.Equal(0, TestSetup.openDatabaseHandles());
         }
 
         [Fact]

@@ -30,8 +30,11 @@ namespace Tests
             string wav = writeWav("test.wav");
             // playSync is async void: it has played the whole file once the thread is done with it.
             var done = new ManualResetEventSlim();
-            ThreadPool.QueueUserWorkItem(_ => { SoundPlayerWav.playSync(wav); done.Set(); });
+            bool called = false;
+            ThreadPool.QueueUserWorkItem(_ => { SoundPlayerWav.playSync(wav, () => called = true); done.Set(); });
             Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            // The callback runs once the sound has ended.
+            Assert.True(called);
 
             SoundPlayerWav.play(wav);
             Thread.Sleep(300);

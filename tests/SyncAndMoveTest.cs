@@ -50,6 +50,8 @@ namespace Tests
             // An unknown pupil gives an empty bundle.
             SyncJson none = TestSetup.withConnection(conn => SyncJson.selectProfileTrainingDateSyncroJsonList(conn, 3));
             Assert.Empty(none.profile);
+            // Each list has closed the database file again.
+            Assert.Equal(0, TestSetup.openDatabaseHandles());
         }
 
         static ProgressIndexDto index(string type, string compDate)
@@ -73,6 +75,7 @@ namespace Tests
                 Assert.True(JsonProgressIndexDto.diffProgressIndex(conn, 1, new List<ProgressIndexDto> { index("A1", "20230301110000"), index("E", "") }));
                 Assert.False(JsonProgressIndexDto.diffProgressIndex(conn, 1, new List<ProgressIndexDto>()));
             });
+            Assert.Equal(0, TestSetup.openDatabaseHandles());
         }
 
         static int count(System.Data.SQLite.SQLiteConnection conn, string table, int profileId)

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Data.SQLite;
 using WAVESCommonLib.src.common.util;
 using WAVESCommonLib.src.dto.db;
@@ -56,6 +59,20 @@ namespace Tests
         public static string hostDir()
         {
             return Path.GetDirectoryName(Path.GetFullPath(Environment.GetCommandLineArgs()[0])) + "/";
+        }
+
+        [DllImport("libc")]
+        static extern long readlink(string path, byte[] buffer, long size);
+
+        /// <summary>How many of this process's file handles are open on the database file (Linux: /proc/self/fd).</summary>
+        public static int openDatabaseHandles()
+        {
+            var target = new byte[4096];
+            return Directory.GetFiles("/proc/self/fd").Count(fd =>
+            {
+                long n = readlink(fd, target, target.Length);
+                return n > 0 && Encoding.UTF8.GetString(target, 0, (int)n).EndsWith("/waves.db");
+            });
         }
 
         /// <summary>The tests' output folder.</summary>

@@ -184,15 +184,16 @@ namespace WAVESCommonLib.src.page
                 // against the current working directory.
                 int data;
                 string resourcefileFullName = "Resources/template/uploadfile.csv";
-                FileStream fs = new FileStream(resourcefileFullName, FileMode.Open, FileAccess.Read);
-
-                FileStream DLfs = new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.Write);
-                while ((data = fs.ReadByte()) != -1)
+                using (FileStream fs = new FileStream(resourcefileFullName, FileMode.Open, FileAccess.Read))
+                using (FileStream DLfs = new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.Write))
                 {
-                    DLfs.WriteByte((byte)data);
+                    while ((data = fs.ReadByte()) != -1)
+                    {
+                        DLfs.WriteByte((byte)data);
+                    }
+                    fs.Close();
+                    DLfs.Close();
                 }
-                fs.Close();
-                DLfs.Close();
             }
         }
 

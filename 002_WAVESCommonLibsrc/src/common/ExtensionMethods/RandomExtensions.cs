@@ -259,9 +259,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             }
 
             // By the time of the retry, selector is empty, so the retry reshuffles randomList
-            // itself. If ngList is the only possible order, such as a single item, this recursion
-            // never ends.
-            if (randomList.SequenceEqual(ngList))
+            // itself. Items that can take no other order, such as a single item, keep theirs.
+            if (randomList.Distinct().Count() > 1 && randomList.SequenceEqual(ngList))
             {
                 randomList = randomList.sortListRandom(ngList);
             }
@@ -292,9 +291,17 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
                 }
             }
 
-            // Reshuffles until the order matches no entry in ngList. If every order is excluded,
-            // this recursion never ends.
-            if (isSeaquence)
+            // The number of different orders of the items: n! over k! for each item repeated k times.
+            double orders = 1;
+            for (int i = 1; i <= randomList.Count; i++)
+            {
+                orders = orders * i / randomList.Take(i).Count(u => u.Equals(randomList[i - 1]));
+            }
+            int ngOrders = ngList.Where(nls => nls.OrderBy(u => u.ToString()).SequenceEqual(randomList.OrderBy(u => u.ToString()))).Select(nls => string.Join(" ", nls)).Distinct().Count();
+
+            // Reshuffles until the order matches no entry in ngList. When ngList holds every
+            // order of the items, none is left and this order is kept.
+            if (isSeaquence && ngOrders < orders)
             {
                 randomList = randomList.sortListRandom(ngList);
             }

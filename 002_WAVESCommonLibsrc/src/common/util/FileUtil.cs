@@ -32,14 +32,13 @@ namespace WAVESCommonLib.src.common.util
         /// </summary>
         public static void saveFile<T>(string path, T data)
         {
-            FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write);
+            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+            {
+                DataContractSerializer serializer = new DataContractSerializer(typeof(T));
+                serializer.WriteObject(fs, data);
 
-            DataContractSerializer serializer = new DataContractSerializer(typeof(T));
-            serializer.WriteObject(fs, data);
-
-            // The stream is closed only when WriteObject succeeds; if serialization throws, the
-            // file handle stays open until the stream is finalized.
-            fs.Close();
+                fs.Close();
+            }
         }
 
         /// <summary>
@@ -72,12 +71,13 @@ namespace WAVESCommonLib.src.common.util
                 // ファイルの存在確認
                 if (File.Exists(path))
                 {
-                    FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
+                    using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
+                    {
+                        DataContractSerializer serializer = new DataContractSerializer(typeof(T));
+                        target = (T)serializer.ReadObject(fs);
 
-                    DataContractSerializer serializer = new DataContractSerializer(typeof(T));
-                    target = (T)serializer.ReadObject(fs);
-
-                    fs.Close();
+                        fs.Close();
+                    }
                 }
             }
             catch

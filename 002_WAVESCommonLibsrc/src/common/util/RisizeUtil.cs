@@ -40,9 +40,9 @@ namespace WAVESCommonLib.src.common.util
         {
             if (targetElement != null)
             {
-                // Uses screen coordinates, which requires the element to be connected to a visible
-                // source; otherwise PointToScreen throws.
-                Point p = targetElement.PointToScreen(new Point(0d, 0d));
+                // Uses the element's position in its window, so the window's place on the screen
+                // does not offset it.
+                Point p = targetElement.TranslatePoint(new Point(0d, 0d), Window.GetWindow(targetElement));
 
                 TranslateTransform tt = new TranslateTransform(p.X * ratio, p.Y * ratio);
                 targetElement.RenderTransform = tt;

@@ -20,6 +20,11 @@ namespace WAVESCommonLib.src.common.util
         /// </summary>
         private static SoundPlayerWav instance = new SoundPlayerWav();
 
+        /// <summary>
+        /// stop の回数。遅延中に stop された再生は始めない
+        /// </summary>
+        private int stopCount = 0;
+
         private SoundPlayerWav() { }
 
         /// <summary>
@@ -27,6 +32,7 @@ namespace WAVESCommonLib.src.common.util
         /// </summary>
         public static void stop()
         {
+            instance.stopCount++;
             instance.player.Stop();
         }
 
@@ -37,8 +43,10 @@ namespace WAVESCommonLib.src.common.util
         public static async void play(string soundFile, CompleteCallBack callBack = null, int delay = 0)
         {
             instance.player.Stop();
-            // A stop issued during this delay does not cancel the pending play.
+            // A stop issued during this delay cancels the pending play.
+            int stopCount = instance.stopCount;
             await System.Threading.Tasks.Task.Delay(delay);
+            if (stopCount != instance.stopCount) return;
 
             // Sound files are resolved relative to the executable's folder, not the current
             // working directory.
@@ -57,7 +65,9 @@ namespace WAVESCommonLib.src.common.util
         public static async void playSync(string soundFile, CompleteCallBack callBack = null, int delay = 0)
         {
             instance.player.Stop();
+            int stopCount = instance.stopCount;
             await System.Threading.Tasks.Task.Delay(delay);
+            if (stopCount != instance.stopCount) return;
 
             string exePath = Environment.GetCommandLineArgs()[0];
             string exeFullPath = System.IO.Path.GetFullPath(exePath);
@@ -67,6 +77,7 @@ namespace WAVESCommonLib.src.common.util
             // PlaySync blocks the thread that resumes after the await until the sound ends; on the
             // UI thread, this freezes the UI.
             instance.player.PlaySync();
+            callBack?.Invoke();
         }
 
         /// <summary>
@@ -76,7 +87,9 @@ namespace WAVESCommonLib.src.common.util
         public static async void repeat(string soundFile, CompleteCallBack callBack = null, int delay = 0)
         {
             instance.player.Stop();
+            int stopCount = instance.stopCount;
             await System.Threading.Tasks.Task.Delay(delay);
+            if (stopCount != instance.stopCount) return;
 
             string exePath = Environment.GetCommandLineArgs()[0];
             string exeFullPath = System.IO.Path.GetFullPath(exePath);

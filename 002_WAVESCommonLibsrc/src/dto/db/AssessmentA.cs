@@ -124,9 +124,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["type"].Value = type;
 
                 cmd.Prepare();
-                // The reader is never disposed explicitly, only the command.
-                SQLiteDataReader sdr = cmd.ExecuteReader();
-
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     AssessmentA a = new AssessmentA();
@@ -157,8 +155,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["type"].Value = type;
 
                 cmd.Prepare();
-                SQLiteDataReader sdr = cmd.ExecuteReader();
-
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     AssessmentA a = new AssessmentA();

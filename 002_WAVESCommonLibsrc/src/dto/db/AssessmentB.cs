@@ -172,9 +172,7 @@ namespace WAVESCommonLib.src.dto.db
                     cmd.Parameters["assessment_type2"].Value = "B2";
 
                     cmd.Prepare();
-                    // The reader is not disposed here; it is closed only when the command is
-                    // disposed at the end of the using block.
-                    SQLiteDataReader reader = cmd.ExecuteReader();
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
                     while (reader.Read())
                     {
                         AssessmentB data = new AssessmentB();
@@ -208,7 +206,7 @@ namespace WAVESCommonLib.src.dto.db
                     cmd.Parameters["assessment_type"].Value = assessment_type;
 
                     cmd.Prepare();
-                    SQLiteDataReader reader = cmd.ExecuteReader();
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
                     while (reader.Read())
                     {
                         AssessmentB data = new AssessmentB();
@@ -347,7 +345,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["question_no"].Value = index + 1;
 
                 cmd.Prepare();
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     AssessmentB data = new AssessmentB();
@@ -420,7 +418,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["type"].Value = type;
 
                 cmd.Prepare();
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     AssessmentB data = new AssessmentB();

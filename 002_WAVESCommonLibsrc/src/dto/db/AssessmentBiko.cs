@@ -44,8 +44,7 @@ namespace WAVESCommonLib.src.dto.db
                 // Both tables have a profile_id column, so SELECT * returns it twice. The reader
                 // looks up columns by name and takes one of them.
                 cmd.CommandText = "SELECT * FROM trn_biko left join trn_profile on trn_biko.profile_id = trn_profile.profile_id";
-                SQLiteDataReader reader = cmd.ExecuteReader();
-
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
 
@@ -71,8 +70,7 @@ namespace WAVESCommonLib.src.dto.db
             using (SQLiteCommand cmd = conn.CreateCommand())
             {
                 cmd.CommandText = "SELECT * FROM trn_biko";
-                SQLiteDataReader reader = cmd.ExecuteReader();
-
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
 
@@ -105,8 +103,7 @@ namespace WAVESCommonLib.src.dto.db
                 // Prepare
                 cmd.Prepare();
 
-                SQLiteDataReader reader = cmd.ExecuteReader();
-
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
 
@@ -141,8 +138,7 @@ namespace WAVESCommonLib.src.dto.db
                 // Prepare
                 cmd.Prepare();
 
-                SQLiteDataReader reader = cmd.ExecuteReader();
-
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
 
@@ -181,8 +177,7 @@ namespace WAVESCommonLib.src.dto.db
                 // Prepare
                 cmd.Prepare();
 
-                SQLiteDataReader reader = cmd.ExecuteReader();
-
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
 

@@ -101,9 +101,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("answer_type", System.Data.DbType.Int32));
                 cmd.Parameters.Add(new SQLiteParameter("question_no", System.Data.DbType.Int32));
                 cmd.Parameters.Add(new SQLiteParameter("answer_no", System.Data.DbType.Int32));
-                // This overload sets currect_result as Boolean while the run-data overload uses
-                // Int32. Both assign the same int field.
-                cmd.Parameters.Add(new SQLiteParameter("currect_result", System.Data.DbType.Boolean));
+                cmd.Parameters.Add(new SQLiteParameter("currect_result", System.Data.DbType.Int32));
                 cmd.Parameters.Add(new SQLiteParameter("answer_result", System.Data.DbType.Int32));
                 cmd.Parameters.Add(new SQLiteParameter("passed_time", System.Data.DbType.String));
                 cmd.Parameters.Add(new SQLiteParameter("ability", System.Data.DbType.Double));
@@ -224,7 +222,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Prepare();
                 // These columns are converted without null checks, so a null in any of them throws
                 // here. The other readers in this class map nulls to 0.
-                SQLiteDataReader dataReader = cmd.ExecuteReader();
+                using (SQLiteDataReader dataReader = cmd.ExecuteReader())
                 while (dataReader.Read())
                 {
                     AssessmentC dto = new AssessmentC();
@@ -354,7 +352,7 @@ namespace WAVESCommonLib.src.dto.db
                 // 1 and index 4 reads question 5.
                 cmd.Parameters["question_no"].Value = index + 1;
                 cmd.Prepare();
-                SQLiteDataReader dataReader = cmd.ExecuteReader();
+                using (SQLiteDataReader dataReader = cmd.ExecuteReader())
                 while (dataReader.Read())
                 {
                     AssessmentC dto = new AssessmentC();
@@ -451,7 +449,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Parameters["type"].Value = type;
                 cmd.Prepare();
-                SQLiteDataReader dataReader = cmd.ExecuteReader();
+                using (SQLiteDataReader dataReader = cmd.ExecuteReader())
                 while (dataReader.Read())
                 {
                     AssessmentC dto = new AssessmentC();

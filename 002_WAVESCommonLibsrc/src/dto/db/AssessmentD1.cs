@@ -202,8 +202,7 @@ namespace WAVESCommonLib.src.dto.db {
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
-                SQLiteDataReader rd = cmd.ExecuteReader();
-
+                using (SQLiteDataReader rd = cmd.ExecuteReader())
                 while (rd.Read()) {
                     var item = new AssessmentD1();
                     item.profile_id = Convert.ToInt32(rd["profile_id"]);
@@ -324,8 +323,7 @@ namespace WAVESCommonLib.src.dto.db {
                 // Index 0 therefore reads question 1.
                 cmd.Parameters["question_no"].Value = index + 1;
                 cmd.Prepare();
-                SQLiteDataReader rd = cmd.ExecuteReader();
-
+                using (SQLiteDataReader rd = cmd.ExecuteReader())
                 while (rd.Read()) {
                     var item = new AssessmentD1();
                     item.profile_id = Convert.ToInt32(rd["profile_id"]);
@@ -413,8 +411,7 @@ namespace WAVESCommonLib.src.dto.db {
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
-                SQLiteDataReader rd = cmd.ExecuteReader();
-
+                using (SQLiteDataReader rd = cmd.ExecuteReader())
                 while (rd.Read()) {
                     var item = new AssessmentD1();
                     item.profile_id = Convert.ToInt32(rd["profile_id"]);

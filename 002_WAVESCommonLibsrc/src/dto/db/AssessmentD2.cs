@@ -129,9 +129,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
 
-                // The reader is not disposed here. It is read to the end before the command is
-                // disposed.
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                using (SQLiteDataReader rdr = cmd.ExecuteReader())
                 while (rdr.Read())
                 {
                     AssessmentD2 dto = new AssessmentD2();
@@ -240,7 +238,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["question_no"].Value = index + 1;
                 cmd.Prepare();
 
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                using (SQLiteDataReader rdr = cmd.ExecuteReader())
                 while (rdr.Read())
                 {
                     AssessmentD2 dto = new AssessmentD2();
@@ -289,7 +287,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
 
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                using (SQLiteDataReader rdr = cmd.ExecuteReader())
                 while (rdr.Read())
                 {
                     AssessmentD2 dto = new AssessmentD2();
@@ -343,8 +341,8 @@ namespace WAVESCommonLib.src.dto.db
             using (var cmd = conn.CreateCommand())
             {
                 // Grouping by button_no and selected leaves one row per distinct button and state
-                // pair. The loop below keeps, for each button, the selected value of the last row
-                // it reads.
+                // pair, ordered by that pair's latest click. The loop below keeps, for each button,
+                // the selected value of the last row it reads, which is its final state.
                 cmd.CommandText = @"
                     SELECT 
                         *
@@ -357,7 +355,7 @@ namespace WAVESCommonLib.src.dto.db
                         hs.question_no = @question_no AND 
                         hs.answer_no = @answer_no
                     group by hs.button_no, hs.selected
-                    order by hs.ser";
+                    order by max(hs.ser)";
 
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", DbType.Int32));
                 cmd.Parameters.Add(new SQLiteParameter("assessment_count", DbType.Int32));
@@ -372,9 +370,8 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["answer_no"].Value = this.answer_no;
                 cmd.Prepare();
 
-                SQLiteDataReader rdr = cmd.ExecuteReader();
-
                 bcDict = new Dictionary<int, int>();
+                using (SQLiteDataReader rdr = cmd.ExecuteReader())
                 while (rdr.Read())
                 {
                     int bc = Convert.ToInt32(rdr["button_no"]);
@@ -445,7 +442,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["answer_no"].Value = this.answer_no;
                 cmd.Prepare();
 
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                using (SQLiteDataReader rdr = cmd.ExecuteReader())
                 while (rdr.Read())
                 {
                     if (ct == 0)

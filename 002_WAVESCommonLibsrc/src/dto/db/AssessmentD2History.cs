@@ -183,10 +183,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
 
-                // The reader is not in a using block, so it stays open until it is collected or
-                // the command is disposed. Dispose it before issuing another command on the same
-                // connection.
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     AssessmentD2History d2Res = new AssessmentD2History();

@@ -122,8 +122,7 @@ namespace WAVESCommonLib.src.dto.db {
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
 
-                SQLiteDataReader res = cmd.ExecuteReader();
-
+                using (SQLiteDataReader res = cmd.ExecuteReader())
                 while (res.Read()) {
                     AssessmentE a = new AssessmentE();
                     a.profile_id = Convert.ToInt32(res["profile_id"]);
@@ -204,8 +203,7 @@ namespace WAVESCommonLib.src.dto.db {
                 cmd.Parameters["question_no"].Value = (index + 1);
                 cmd.Prepare();
 
-                SQLiteDataReader res2 = cmd.ExecuteReader();
-
+                using (SQLiteDataReader res2 = cmd.ExecuteReader())
                 while (res2.Read()) {
                     AssessmentE a = new AssessmentE();
                     a.profile_id = Convert.ToInt32(res2["profile_id"]);
@@ -253,8 +251,7 @@ namespace WAVESCommonLib.src.dto.db {
                 cmd.Parameters["assessment_count"].Value = assessment_count;
                 cmd.Prepare();
 
-                SQLiteDataReader res = cmd.ExecuteReader();
-
+                using (SQLiteDataReader res = cmd.ExecuteReader())
                 while (res.Read()) {
                     AssessmentE a = new AssessmentE();
                     a.profile_id = Convert.ToInt32(res["profile_id"]);
@@ -331,8 +328,7 @@ namespace WAVESCommonLib.src.dto.db {
                 cmd.Parameters["answer_no"].Value = answer_no;
                 cmd.Prepare();
 
-                SQLiteDataReader res2 = cmd.ExecuteReader();
-
+                using (SQLiteDataReader res2 = cmd.ExecuteReader())
                 while (res2.Read()) {
                     int from = Convert.ToInt32(res2["answer_result_from"]);
                     int to = Convert.ToInt32(res2["answer_result_to"]);

@@ -215,10 +215,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd.Prepare();
 
-                // The reader is not disposed here, so its rows must be fully read before the
-                // connection is reused for another command.
-                SQLiteDataReader reader = cmd.ExecuteReader();
-
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 //取得したデータを配列にセット
                 while (reader.Read())
                 {

@@ -145,7 +145,7 @@ namespace WAVESCommonLib.src.dto.db {
         cmd.Parameters["assessment_count"].Value = assessment_count;
         cmd.Parameters["type"].Value = type;
         cmd.Prepare();
-        SQLiteDataReader reader = cmd.ExecuteReader();
+        using (SQLiteDataReader reader = cmd.ExecuteReader())
         while (reader.Read()) {
           AssessmentF con = new AssessmentF();
           con.profile_id = System.Convert.ToInt32(reader["profile_id"]);
@@ -244,7 +244,7 @@ namespace WAVESCommonLib.src.dto.db {
         // index 0 reads question_no 1.
         cmd.Parameters["question_no"].Value = index + 1;
         cmd.Prepare();
-        SQLiteDataReader reader = cmd.ExecuteReader();
+        using (SQLiteDataReader reader = cmd.ExecuteReader())
         while (reader.Read()) {
           AssessmentF con = new AssessmentF();
           con.profile_id = System.Convert.ToInt32(reader["profile_id"]);
@@ -303,7 +303,7 @@ namespace WAVESCommonLib.src.dto.db {
         cmd.Parameters["assessment_count"].Value = assessment_count;
         cmd.Parameters["type"].Value = type;
         cmd.Prepare();
-        SQLiteDataReader reader = cmd.ExecuteReader();
+        using (SQLiteDataReader reader = cmd.ExecuteReader())
         while (reader.Read()) {
           AssessmentF con = new AssessmentF();
           con.profile_id = System.Convert.ToInt32(reader["profile_id"]);

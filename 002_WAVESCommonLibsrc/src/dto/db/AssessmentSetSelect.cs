@@ -29,7 +29,7 @@ namespace WAVESCommonLib.src.dto.db {
         cmd.Prepare();
         // This runs the SELECT once without using its result, then ExecuteReader runs it again.
         cmd.ExecuteNonQuery();
-        SQLiteDataReader reader = cmd.ExecuteReader();
+        using (SQLiteDataReader reader = cmd.ExecuteReader())
         while (reader.Read()) {
           AssessmentSetSelect assessmentSetSelect = new AssessmentSetSelect();
           assessmentSetSelect.assessment_set_id = System.Convert.ToInt32(reader["assessment_set_id"]);

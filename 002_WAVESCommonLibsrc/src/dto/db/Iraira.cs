@@ -115,7 +115,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Prepare();
                 // Columns are read by name, so a renamed column fails at read time rather than at
                 // compile time.
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     var dto = new Iraira();
@@ -200,7 +200,7 @@ namespace WAVESCommonLib.src.dto.db
                     cmd.Parameters["notIn" + i].Value = notInAddDateList[i];
                 }
                 cmd.Prepare();
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     var dto = new Iraira();
@@ -232,7 +232,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     list.Add(Convert.ToString(sdr["add_date"]));
@@ -254,7 +254,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     // max() over no rows yields a single NULL row, so the result stays "" when the
@@ -281,7 +281,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Parameters["limit"].Value = limit;
                 cmd.Prepare();
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     var progress = new TraningProgress(Convert.ToInt32(sdr["level"]), Convert.ToInt32(sdr["result"]));

@@ -100,7 +100,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     var dto = new IrairaHistory();

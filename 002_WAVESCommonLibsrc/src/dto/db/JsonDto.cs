@@ -119,19 +119,19 @@ namespace WAVESCommonLib.src.dto.db
                                             progressDetail.result[jsonKey] = (ArrayList)classDto.GetMethod("select").Invoke(assessmentBaseDto, new object[] { conn, profile.profile_id, progress.assessment_count, progressDetail.assessment_type });
                                         }
                                     }
-                                    else
+                                }
+                                else
+                                {
+                                    //進捗度比較
+                                    if (progressDetail.progress > progressIndex.progress)
                                     {
-                                        //進捗度比較
-                                        if (progressDetail.progress > progressIndex.progress)
+                                        var dtoList = Constants.ASSESSMENT_TYPE_CLASS_LIST[progressDetail.assessment_type];
+                                        foreach (var classDto in dtoList)
                                         {
-                                            var dtoList = Constants.ASSESSMENT_TYPE_CLASS_LIST[progressDetail.assessment_type];
-                                            foreach (var classDto in dtoList)
-                                            {
-                                                dynamic assessmentBaseDto = Activator.CreateInstance(classDto);
-                                                var jsonKey = (String)classDto.GetMethod("getJsonKey").Invoke(assessmentBaseDto, new object[] { progressDetail.assessment_type });
-                                                // 項目別の試験結果情報取得
-                                                progressDetail.result[jsonKey] = (ArrayList)classDto.GetMethod("select").Invoke(assessmentBaseDto, new object[] { conn, profile.profile_id, progress.assessment_count, progressDetail.assessment_type });
-                                            }
+                                            dynamic assessmentBaseDto = Activator.CreateInstance(classDto);
+                                            var jsonKey = (String)classDto.GetMethod("getJsonKey").Invoke(assessmentBaseDto, new object[] { progressDetail.assessment_type });
+                                            // 項目別の試験結果情報取得
+                                            progressDetail.result[jsonKey] = (ArrayList)classDto.GetMethod("select").Invoke(assessmentBaseDto, new object[] { conn, profile.profile_id, progress.assessment_count, progressDetail.assessment_type });
                                         }
                                     }
                                 }

@@ -130,7 +130,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     Katachi klab = new Katachi();
@@ -168,7 +168,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["type"].Value = type;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     if(!reader.IsDBNull(reader.GetOrdinal("max")))
@@ -201,7 +201,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["limit"].Value = limit;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     TraningProgress progress = new TraningProgress(Convert.ToInt32(reader["level"]), Convert.ToInt32(reader["result"]));

@@ -140,7 +140,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     KatachiAnswer klab = new KatachiAnswer();

@@ -120,7 +120,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     Masucopy klab = new Masucopy();
@@ -151,7 +151,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     if (!reader.IsDBNull(reader.GetOrdinal("max")))
@@ -179,7 +179,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["limit"].Value = limit;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     TraningProgress progress = new TraningProgress(Convert.ToInt32(reader["level"]), Convert.ToInt32(reader["result"]));

@@ -111,7 +111,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", System.Data.DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     var add = new Mikurabe();
@@ -175,7 +175,7 @@ namespace WAVESCommonLib.src.dto.db
                     cmd.Parameters["notInStr" + i].Value = notInAddDateList[i] ?? "";
                 }
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     var add = new Mikurabe();
@@ -206,7 +206,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", System.Data.DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     returns.Add(Convert.ToString(reader["add_date"]));
@@ -230,7 +230,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", System.Data.DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     if (!reader.IsDBNull(reader.GetOrdinal("max"))) add_date = Convert.ToString(reader["max"]);
@@ -256,7 +256,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["limit"].Value = limit;
 
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     var ins = new TraningProgress(Convert.ToInt32(reader["level"]), Convert.ToInt32(reader["result"]));

@@ -118,7 +118,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", System.Data.DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     var add = new Pencil();
@@ -149,7 +149,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", System.Data.DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     if (!reader.IsDBNull(reader.GetOrdinal("max"))) add_date = Convert.ToString(reader["max"]);
@@ -174,7 +174,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters["limit"].Value = limit;
 
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     var ins = new TraningProgress(Convert.ToInt32(reader["level"]), Convert.ToInt32(reader["result"]));

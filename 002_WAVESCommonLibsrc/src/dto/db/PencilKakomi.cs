@@ -108,7 +108,7 @@ namespace WAVESCommonLib.src.dto.db
                 cmd.Parameters.Add(new SQLiteParameter("profile_id", System.Data.DbType.Int32));
                 cmd.Parameters["profile_id"].Value = profile_id;
                 cmd.Prepare();
-                var reader = cmd.ExecuteReader();
+                using (var reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     var add = new PencilKakomi();

@@ -132,9 +132,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd.Prepare();
 
-                // The reader is not in a using block, so it stays open until the command is
-                // disposed or collected.
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     PencilOufuku target = new PencilOufuku();

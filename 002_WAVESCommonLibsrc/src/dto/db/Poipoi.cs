@@ -135,7 +135,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd.Prepare();
 
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     Poipoi target = new Poipoi();
@@ -182,7 +182,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd.Prepare();
 
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     // max() over no rows still yields one row holding NULL, so the check keeps ret
@@ -223,7 +223,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd.Prepare();
 
-                SQLiteDataReader reader = cmd.ExecuteReader();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     TraningProgress target = new TraningProgress(

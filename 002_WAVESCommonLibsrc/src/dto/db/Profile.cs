@@ -134,8 +134,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id; 
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {   
                     Profile r = new Profile();
@@ -176,8 +175,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["student_id"].Value = student_id;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 // If several active rows share the student_id, the last one read wins. null is
                 // returned when none exist.
                 while (reader.Read())
@@ -223,8 +221,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["notProfile_id"].Value = notProfile_id;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 // As above, the last matching row wins, and null is returned when nothing matches.
                 while (reader.Read())
                 {
@@ -350,8 +347,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.CommandText = strSQL;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     Profile p = new Profile();
@@ -465,8 +461,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.CommandText = strSQL;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     Profile p = new Profile();
@@ -507,8 +502,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.CommandText = "SELECT max(profile_id) AS max FROM trn_profile";
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     // max() over an empty table returns NULL. Skipping it leaves 0, so the first
@@ -754,8 +748,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(setDto(reader));
@@ -781,8 +774,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["s_profile_id"].Value = s_profile_id;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(setDto(reader));
@@ -827,8 +819,7 @@ namespace WAVESCommonLib.src.dto.db
 	                        trn_profile.del_flg = 0 ORDER BY max_date desc";
 
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     Profile p = setDto(reader);
@@ -954,8 +945,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 command.CommandText = strSQL;
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     Profile p = setDto(reader);
@@ -981,8 +971,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["student_id"].Value = student_id;
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(setDto(reader));
@@ -1142,8 +1131,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.CommandText = "SELECT * FROM trn_profile";
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(setDto(reader));
@@ -1165,8 +1153,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.CommandText = "SELECT * FROM trn_profile WHERE demo_flg = 0";
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(setDto(reader));
@@ -1189,8 +1176,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.CommandText = "SELECT * FROM trn_profile WHERE demo_flg = 0 AND s_profile_id = 0";
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ret.Add(setDto(reader));
@@ -1248,8 +1234,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
-
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 // Every match overwrites ret, so the last row read is returned. null is returned
                 // when there is no match.
                 while (reader.Read())

@@ -61,11 +61,9 @@ namespace WAVESCommonLib.src.dto.db
             {
                 command.CommandText = sqlText;
 
-                // The reader is not wrapped in using, so it stays open until it is collected or
-                // the connection closes. Disposing the command does not close it.
-                SQLiteDataReader reader = command.ExecuteReader();
                 int s_pfid = -1;
                 ProfileTrainingDateSyncro Dto = new ProfileTrainingDateSyncro();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 //ProfileTrainingDateSyncroには、日付INDEX以下をリストで持つ形で格納する。
                 while (reader.Read())
                 {
@@ -174,9 +172,8 @@ namespace WAVESCommonLib.src.dto.db
                     }
                 }
                 // The last profile is never followed by a change of id, so it is added here. With
-                // no rows at all, this still adds the empty placeholder DTO, giving a list of one
-                // element with s_profile_id 0 and no profile.
-                DtoList.Add(Dto);
+                // no rows at all, the placeholder DTO is not added and the list stays empty.
+                if (s_pfid != -1) DtoList.Add(Dto);
             }
             return DtoList;
         }

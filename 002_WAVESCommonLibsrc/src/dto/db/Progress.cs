@@ -103,9 +103,7 @@ namespace WAVESCommonLib.src.dto.db
 				// @-prefixed names in the SQL text.
 				cmd.Prepare();
 
-				// The reader is not wrapped in using. It stays open until it is collected or the
-				// connection closes, which can hold locks on the table.
-				SQLiteDataReader _r = cmd.ExecuteReader();
+				using (SQLiteDataReader _r = cmd.ExecuteReader())
 				while (_r.Read())
 				{
 					Progress progress = new Progress();
@@ -153,7 +151,7 @@ namespace WAVESCommonLib.src.dto.db
 				cmd.Parameters["profile_id"].Value = profile_id;
 				cmd.Prepare();
 
-				SQLiteDataReader _r = cmd.ExecuteReader();
+				using (SQLiteDataReader _r = cmd.ExecuteReader())
 				while (_r.Read())
 				{
 					Progress progress = new Progress();
@@ -200,7 +198,7 @@ namespace WAVESCommonLib.src.dto.db
 				cmd.Parameters["profile_id"].Value = profile_id;
 				cmd.Prepare();
 
-				SQLiteDataReader _r = cmd.ExecuteReader();
+				using (SQLiteDataReader _r = cmd.ExecuteReader())
 				while (_r.Read())
 				{
 					// MAX over no rows returns a single NULL row rather than no row, so without
@@ -412,7 +410,7 @@ namespace WAVESCommonLib.src.dto.db
 				cmd.Parameters["profile_id"].Value = profile_id;
 				cmd.Prepare();
 
-				SQLiteDataReader _r = cmd.ExecuteReader();
+				using (SQLiteDataReader _r = cmd.ExecuteReader())
 				while (_r.Read())
 				{
 					result = new Progress();

@@ -50,9 +50,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["assessment_count"].Value = assessment_count;
                 command.Prepare();
 
-                // The reader is not wrapped in its own using block, so it is released only when
-                // the command is disposed.
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read()) {
                     ProgressDetail data = new ProgressDetail();
                     // Key fields are copied from the arguments rather than read back from the row,

@@ -42,7 +42,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 command.Prepare();
 
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 // If several rows matched, only the last one read is compared.
                 while (reader.Read()) {
                     compDate = Convert.ToString(reader["comp_date"]);

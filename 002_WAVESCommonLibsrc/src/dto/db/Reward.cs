@@ -31,7 +31,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd2.Prepare();
 
-                SQLiteDataReader dataReader = cmd2.ExecuteReader();
+                using (SQLiteDataReader dataReader = cmd2.ExecuteReader())
                 while (dataReader.Read())
                 {
                     Reward db = new Reward();
@@ -73,7 +73,7 @@ namespace WAVESCommonLib.src.dto.db
 
                 cmd2.Prepare();
 
-                SQLiteDataReader dataReader = cmd2.ExecuteReader();
+                using (SQLiteDataReader dataReader = cmd2.ExecuteReader())
                 // The key columns should match at most one row. If several rows match, the values
                 // from the last one read are kept.
                 while (dataReader.Read())

@@ -86,7 +86,7 @@ namespace WAVESCommonLib.src.dto.db
                 command.Parameters["profile_id"].Value = profile_id;
 
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     
@@ -94,8 +94,8 @@ namespace WAVESCommonLib.src.dto.db
                     // leaves the same values.
                     syncJson.s_profile_id = Convert.ToInt32(reader["s_profile_id"]);
                     syncJson.profile_id = Convert.ToInt32(reader["profile_id"]);
-                    // A Profile is appended for every joined row, so profile holds one copy per
-                    // training date, and at least one when the profile exists.
+                    // Every joined row carries the same profile, so it is added from the first row
+                    // only: profile holds one entry when the profile exists.
                     var profile_tmp = new Profile();
                     profile_tmp.s_profile_id = Convert.ToInt32(reader["s_profile_id"]);
                     profile_tmp.profile_id = Convert.ToInt32(reader["profile_id"]);
@@ -110,7 +110,7 @@ namespace WAVESCommonLib.src.dto.db
                     profile_tmp.student_attendance_number = Convert.ToInt32(reader["student_attendance_number"]);
                     profile_tmp.add_date = Convert.ToString(reader["add_date"]);
                     profile_tmp.del_flg = Convert.ToInt32(reader["del_flg"]);
-                    syncJson.profile.Add(profile_tmp);
+                    if (syncJson.profile.Count == 0) syncJson.profile.Add(profile_tmp);
 
                     
                         // A null key is the LEFT JOIN row of a profile with no training, so it

@@ -32,7 +32,7 @@ namespace WAVESCommonLib.src.dto.db
             {
                 command.CommandText = "SELECT max(set_id) AS max FROM trn_assessment_set";
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     // MAX over an empty table returns one row holding NULL, hence the check before
@@ -54,7 +54,7 @@ namespace WAVESCommonLib.src.dto.db
             {
                 command.CommandText = "SELECT * FROM trn_assessment_set order by s_set_id, set_id";
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     TestSet data = new TestSet
@@ -82,7 +82,7 @@ namespace WAVESCommonLib.src.dto.db
             {
                 command.CommandText = "SELECT * FROM trn_assessment_set WHERE del_flg = 0 ORDER BY s_set_id, set_id";
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     TestSet data = new TestSet
@@ -111,7 +111,7 @@ namespace WAVESCommonLib.src.dto.db
             {
                 command.CommandText = "SELECT * FROM trn_assessment_set order by s_set_id, set_id";
                 command.Prepare();
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     TestSet data = new TestSet

@@ -43,7 +43,7 @@ namespace WAVESCommonLib.src.dto.page
             double height = image.Height;
 
             ThicknessAnimation translateAnimation = new ThicknessAnimation();
-            translateAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(duration));
+            translateAnimation.Duration = new Duration(TimeSpan.FromSeconds(duration));
             translateAnimation.From = new Thickness(left, top, right, bottom);
             translateAnimation.To = new Thickness(endtLeft, endTop, right, bottom);
             translateAnimation.AutoReverse = false;

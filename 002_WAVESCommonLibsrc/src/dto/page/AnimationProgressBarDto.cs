@@ -31,7 +31,7 @@ namespace WAVESCommonLib.src.dto.page
         {
             this.image = img;
             this.startWidth = start;
-            this.endWidth = 0;
+            this.endWidth = to;
             this.duration = durationMilliSecond;
         }
 
