@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using opinion.Lib.constants;
 using opinion.Lib.dto.opinion;
 using opinion.Lib.util;
 
@@ -160,13 +161,13 @@ namespace opinion.Lib.dto
                 int _nenrei4Keta = int.Parse(nenrei4Keta);
 
                 //アセスメント結果を得点に変換するためのデータを追加
-                opinionLib.documentSoten = OpinionUtil.getOpinionDocumentData(basePath, 1, _nenrei4Keta);
-                opinionLib.documentHyouka = OpinionUtil.getOpinionDocumentData(basePath, 2, 0);
-                opinionLib.documentAbility = OpinionUtil.getOpinionDocumentData(basePath, 6, _nenrei4Keta);
-                opinionLib.documentAppearanceRate = OpinionUtil.getOpinionDocumentData(basePath, 3, _nenrei4Keta);
-                opinionLib.documentReactionAppearanceRate = OpinionUtil.getOpinionDocumentData(basePath, 4, _nenrei4Keta);
-                opinionLib.documentDiffAppearanceRate = OpinionUtil.getOpinionDocumentData(basePath, 5, 0);
-                opinionLib.documentExponentParcentile = OpinionUtil.getOpinionDocumentData(basePath, 7, 0);
+                opinionLib.documentSoten = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_SOTEN, _nenrei4Keta);
+                opinionLib.documentHyouka = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_HYOUKA, 0);
+                opinionLib.documentAbility = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_ABILITY, _nenrei4Keta);
+                opinionLib.documentAppearanceRate = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_APPEARANCE_RATE, _nenrei4Keta);
+                opinionLib.documentReactionAppearanceRate = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_REACTION_APPEARANCE_RATE, _nenrei4Keta);
+                opinionLib.documentDiffAppearanceRate = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_DIFF_APPEARANCE_RATE, 0);
+                opinionLib.documentExponentParcentile = OpinionUtil.getOpinionDocumentData(basePath, Constants.OPINION_DOCUMENT_KBN_EXPONENT, 0);
             }
 
 

@@ -1,4 +1,5 @@
 using Newtonsoft.Json.Linq;
+using opinion.Lib.constants;
 using opinion.Lib.dto;
 using opinion.Lib.dto.opinion;
 using System;
@@ -16,40 +17,40 @@ namespace opinion.Lib.util
             string jsonStr = "";
             string fileName = "";
             
-            if (documentKbn == 1)
+            if (documentKbn == Constants.OPINION_DOCUMENT_KBN_SOTEN)
             {
                 // 粗点
-                fileName = "opinionDocumentSoten.json";
+                fileName = Constants.OPINION_DOCUMENT_SOTEN_FILE;
             }
-            else if (documentKbn == 2)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_HYOUKA)
             {
                 // 評価点
-                fileName = "opinionDocumentHyouka.json";
+                fileName = Constants.OPINION_DOCUMENT_HYOUKA_FILE;
             }
-            else if (documentKbn == 3)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_APPEARANCE_RATE)
             {
                 // 正答率
-                fileName = "appearanceRate.json";
+                fileName = Constants.OPINION_DOCUMENT_APPEARANCE_RATE_FILE;
             }
-            else if (documentKbn == 4)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_REACTION_APPEARANCE_RATE)
             {
                 // 反応時間
-                fileName = "reactionAppearanceRate.json";
+                fileName = Constants.OPINION_DOCUMENT_REACTION_APPEARANCE_RATE_FILE;
             }
-            else if (documentKbn == 5)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_DIFF_APPEARANCE_RATE)
             {
                 // 水準間差
-                fileName = "diffAppearanceRate.json";
+                fileName = Constants.OPINION_DOCUMENT_DIFF_APPEARANCE_RATE_FILE;
             }
-            else if (documentKbn == 6)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_ABILITY)
             {
                 // 知的能力水準
-                fileName = "abilityHyouka.json";
+                fileName = Constants.OPINION_DOCUMENT_ABILITYHYOUKA_FILE;
             }
-            else if (documentKbn == 7)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_EXPONENT)
             {
                 // パーセンタイル
-                fileName = "exponentParcentile.json";
+                fileName = Constants.OPINION_DOCUMENT_EXPONENT_FILE;
             }
 
             // An age of 0 reads the table with no age prefix.
@@ -65,70 +66,70 @@ namespace opinion.Lib.util
                 // The age is read as years*100 plus months. Each half-year band starts at yy00 or
                 // yy06. Example: 806 (8 years 6 months) is not below 806 but is below 900, so it
                 // gets "0806". Ages under 700 all share "0611".
-                if (700 > nenreiInt)
+                if (Constants.OPINION_DOCUMENT_AGE0700_NUM > nenreiInt)
                 {
                     // 年齢が７年未満
-                    hitDir = "0611";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0611;
                 }
-                else if (706 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0706_NUM > nenreiInt)
                 {
                     // 年齢が7年と同じもしくは、７年５月未満
-                    hitDir = "0700";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0700;
                 }
-                else if (800 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0800_NUM > nenreiInt)
                 {
                     // 年齢が７年５月と同じもしくは、８年未満
-                    hitDir = "0706";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0706;
                 }
-                else if (806 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0806_NUM > nenreiInt)
                 {
                     // 年齢が8年と同じもしくは、８年５月未満
-                    hitDir = "0800";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0800;
                 }
-                else if (900 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0900_NUM > nenreiInt)
                 {
                     // 年齢が８年５月と同じもしくは、９年未満
-                    hitDir = "0806";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0806;
                 }
-                else if (906 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0906_NUM > nenreiInt)
                 {
                     // 年齢が9年と同じもしくは、９年５月未満
-                    hitDir = "0900";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0900;
                 }
-                else if (1000 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1000_NUM > nenreiInt)
                 {
                     // 年齢が９年５月と同じもしくは、１０年未満
-                    hitDir = "0906";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE0906;
                 }
-                else if (1006 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1006_NUM > nenreiInt)
                 {
                     // 年齢が10年と同じもしくは、１０年５月未満
-                    hitDir = "1000";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE1000;
                 }
-                else if (1100 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1100_NUM > nenreiInt)
                 {
                     // 年齢が１０年５月と同じもしくは、１１年未満
-                    hitDir = "1006";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE1006;
                 }
-                else if (1106 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1106_NUM > nenreiInt)
                 {
                     // 年齢が11年と同じもしくは、１１年５月未満
-                    hitDir = "1100";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE1100;
                 }
-                else if (1200 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1200_NUM > nenreiInt)
                 {
                     // 年齢が１１年５月と同じもしくは、１２年未満
-                    hitDir = "1106";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE1106;
                 }
-                else if (1206 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1206_NUM > nenreiInt)
                 {
                     // 年齢が12年と同じもしくは、１２年５月未満
-                    hitDir = "1200";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE1200;
                 }
-                else if (1206 <= nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1206_NUM <= nenreiInt)
                 {
                     // 年齢が１２年５月と同じもしくは、以上
-                    hitDir = "1206";
+                    hitDir = Constants.OPINION_DOCUMENT_AGE1206;
                 }
 
                 // The band code is a file name prefix, not a directory, because no separator is
@@ -742,45 +743,45 @@ namespace opinion.Lib.util
         }
         
         //判定結果に必要なJSONのパスを取得
-        public static string getOpinionDocumentData22222(string basePath, int documentKbn, int nenreiInt = 0)
+        public static string getOpinionDocumentPath(string basePath, int documentKbn, int nenreiInt = 0)
         {
             string jsonStr = "";
             string fileName = "";
 
-            if (documentKbn == 1)
+            if (documentKbn == Constants.OPINION_DOCUMENT_KBN_SOTEN)
             {
                 // 粗点
-                fileName = "opinionDocumentSoten.json";
+                fileName = Constants.OPINION_DOCUMENT_SOTEN_FILE;
             }
-            else if (documentKbn == 2)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_HYOUKA)
             {
                 // 評価点
-                fileName = "opinionDocumentHyouka.json";
+                fileName = Constants.OPINION_DOCUMENT_HYOUKA_FILE;
             }
-            else if (documentKbn == 3)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_APPEARANCE_RATE)
             {
                 // 正答率
-                fileName = "appearanceRate.json";
+                fileName = Constants.OPINION_DOCUMENT_APPEARANCE_RATE_FILE;
             }
-            else if (documentKbn == 4)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_REACTION_APPEARANCE_RATE)
             {
                 // 反応時間
-                fileName = "reactionAppearanceRate.json";
+                fileName = Constants.OPINION_DOCUMENT_REACTION_APPEARANCE_RATE_FILE;
             }
-            else if (documentKbn == 5)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_DIFF_APPEARANCE_RATE)
             {
                 // 水準間差
-                fileName = "diffAppearanceRate.json";
+                fileName = Constants.OPINION_DOCUMENT_DIFF_APPEARANCE_RATE_FILE;
             }
-            else if (documentKbn == 6)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_ABILITY)
             {
                 // 知的能力水準
-                fileName = "abilityHyouka.json";
+                fileName = Constants.OPINION_DOCUMENT_ABILITYHYOUKA_FILE;
             }
-            else if (documentKbn == 7)
+            else if (documentKbn == Constants.OPINION_DOCUMENT_KBN_EXPONENT)
             {
                 // パーセンタイル
-                fileName = "exponentParcentile.json";
+                fileName = Constants.OPINION_DOCUMENT_EXPONENT_FILE;
             }
 
             if (nenreiInt == 0)
@@ -790,70 +791,70 @@ namespace opinion.Lib.util
             }
             else
             {
-                if (700 > nenreiInt)
+                if (Constants.OPINION_DOCUMENT_AGE0700_NUM > nenreiInt)
                 {
                     // 年齢が７年未満
-                    jsonStr = basePath + "0611" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0611 + fileName;
                 }
-                else if (706 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0706_NUM > nenreiInt)
                 {
                     // 年齢が7年と同じもしくは、７年５月未満
-                    jsonStr = basePath + "0700" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0700 + fileName;
                 }
-                else if (800 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0800_NUM > nenreiInt)
                 {
                     // 年齢が７年５月と同じもしくは、８年未満
-                    jsonStr = basePath + "0706" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0706 + fileName;
                 }
-                else if (806 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0806_NUM > nenreiInt)
                 {
                     // 年齢が8年と同じもしくは、８年５月未満
-                    jsonStr = basePath + "0800" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0800 + fileName;
                 }
-                else if (900 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0900_NUM > nenreiInt)
                 {
                     // 年齢が８年５月と同じもしくは、９年未満
-                    jsonStr = basePath + "0806" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0806 + fileName;
                 }
-                else if (906 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE0906_NUM > nenreiInt)
                 {
                     // 年齢が9年と同じもしくは、９年５月未満
-                    jsonStr = basePath + "0900" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0900 + fileName;
                 }
-                else if (1000 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1000_NUM > nenreiInt)
                 {
                     // 年齢が９年５月と同じもしくは、１０年未満
-                    jsonStr = basePath + "0906" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE0906 + fileName;
                 }
-                else if (1006 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1006_NUM > nenreiInt)
                 {
                     // 年齢が10年と同じもしくは、１０年５月未満
-                    jsonStr = basePath + "1000" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE1000 + fileName;
                 }
-                else if (1100 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1100_NUM > nenreiInt)
                 {
                     // 年齢が１０年５月と同じもしくは、１１年未満
-                    jsonStr = basePath + "1006" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE1006 + fileName;
                 }
-                else if (1106 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1106_NUM > nenreiInt)
                 {
                     // 年齢が11年と同じもしくは、１１年５月未満
-                    jsonStr = basePath + "1100" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE1100 + fileName;
                 }
-                else if (1200 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1200_NUM > nenreiInt)
                 {
                     // 年齢が１１年５月と同じもしくは、１２年未満
-                    jsonStr = basePath + "1106" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE1106 + fileName;
                 }
-                else if (1206 > nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1206_NUM > nenreiInt)
                 {
                     // 年齢が12年と同じもしくは、１２年５月未満
-                    jsonStr = basePath + "1200" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE1200 + fileName;
                 }
-                else if (1206 <= nenreiInt)
+                else if (Constants.OPINION_DOCUMENT_AGE1206_NUM <= nenreiInt)
                 {
                     // 年齢が１２年５月と同じもしくは、以上
-                    jsonStr = basePath + "1206" + fileName;
+                    jsonStr = basePath + Constants.OPINION_DOCUMENT_AGE1206 + fileName;
                 }
             }
 
