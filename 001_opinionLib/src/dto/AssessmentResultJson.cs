@@ -186,44 +186,44 @@ namespace opinion.Lib.dto
                 if ("A1".Equals(assessment_type) || "A2".Equals(assessment_type))
                 {
                     //A1,A2 の評価点を求める
-                    string _prefix = AssessmentA.getJsonKey(assessment_type);
-                    Dictionary<string, OpinionOutputTableValuesA> opinionResult = AssessmentA.createOpinionResult(assessment_type, _prefix, pd.result);
+                    string jsonKey = AssessmentA.getJsonKey(assessment_type);
+                    Dictionary<string, OpinionOutputTableValuesA> opinionResult = AssessmentA.createOpinionResult(assessment_type, jsonKey, pd.result);
                     AssessmentA.saveOpinionResult(opinionResult, ret);
                 }
                 else if ("B".Equals(assessment_type) || "B3".Equals(assessment_type) || "B4".Equals(assessment_type))
                 {
                     //B の評価点を求める
-                    string _prefix = AssessmentB.getJsonKey(assessment_type);
-                    Dictionary<string, OpinionOutputTableValuesB> opinionResult = AssessmentB.createOpinionResult(assessment_type, _prefix, pd.result);
+                    string jsonKey = AssessmentB.getJsonKey(assessment_type);
+                    Dictionary<string, OpinionOutputTableValuesB> opinionResult = AssessmentB.createOpinionResult(assessment_type, jsonKey, pd.result);
                     AssessmentB.saveOpinionResult(opinionResult, ret);
                 }
                 else if ("C1".Equals(assessment_type) || "C2".Equals(assessment_type) || "C3".Equals(assessment_type) || "C4".Equals(assessment_type))
                 {
                     //C の評価点を求める
-                    string _prefix = AssessmentC.getJsonKey(assessment_type);
-                    Dictionary<string, OpinionOutputTableValuesC> opinionResult = AssessmentC.createOpinionResult(assessment_type, _prefix, pd.result);
+                    string jsonKey = AssessmentC.getJsonKey(assessment_type);
+                    Dictionary<string, OpinionOutputTableValuesC> opinionResult = AssessmentC.createOpinionResult(assessment_type, jsonKey, pd.result);
                     AssessmentC.saveOpinionResult(opinionResult, ret);
                 }
                 else if ("D1".Equals(assessment_type))
                 {
                     //D1 の評価点を求める
-                    string _prefix = AssessmentD1.getJsonKey(assessment_type);
-                    OpinionOutputTableValuesD1 opinionResult = AssessmentD1.createOpinionResult(assessment_type, _prefix, pd.result);
-                    AssessmentD1.saveOpinionResult(_prefix, opinionResult, ret);
+                    string jsonKey = AssessmentD1.getJsonKey(assessment_type);
+                    OpinionOutputTableValuesD1 opinionResult = AssessmentD1.createOpinionResult(assessment_type, jsonKey, pd.result);
+                    AssessmentD1.saveOpinionResult(jsonKey, opinionResult, ret);
                 }
                 else if ("D2".Equals(assessment_type))
                 {
                     //D2 の評価点を求める
-                    string _prefix = AssessmentD2.getJsonKey(assessment_type);
-                    OpinionOutputTableValuesD2 opinionResult = AssessmentD2.createOpinionResult(assessment_type, _prefix, pd.result);
-                    AssessmentD2.saveOpinionResult(_prefix, opinionResult, ret);
+                    string jsonKey = AssessmentD2.getJsonKey(assessment_type);
+                    OpinionOutputTableValuesD2 opinionResult = AssessmentD2.createOpinionResult(assessment_type, jsonKey, pd.result);
+                    AssessmentD2.saveOpinionResult(jsonKey, opinionResult, ret);
                 }
                 else if ("E".Equals(assessment_type))
                 {
                     //E の評価点を求める
-                    string _prefix = AssessmentE.getJsonKey(assessment_type);
-                    OpinionOutputTableValuesE opinionResult = AssessmentE.createOpinionResult(assessment_type, _prefix, pd.result);
-                    AssessmentE.saveOpinionResult(_prefix, opinionResult, ret);
+                    string jsonKey = AssessmentE.getJsonKey(assessment_type);
+                    OpinionOutputTableValuesE opinionResult = AssessmentE.createOpinionResult(assessment_type, jsonKey, pd.result);
+                    AssessmentE.saveOpinionResult(jsonKey, opinionResult, ret);
                 }
             }
 
@@ -238,10 +238,10 @@ namespace opinion.Lib.dto
             string key11 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B2割増なし");
             string key13 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B3割増なし");
             string key15 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B4割増なし");
-            string key9A23 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B1割増あり");
-            string key11B23 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B2割増あり");
-            string key13B23 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B3割増あり");
-            string key15B23 = OpinionUtil.getHyoukaTen(ret.assessmentB, "B4割増あり");
+            string key9WA = OpinionUtil.getHyoukaTen(ret.assessmentB, "B1割増あり");
+            string key11WA = OpinionUtil.getHyoukaTen(ret.assessmentB, "B2割増あり");
+            string key13WA = OpinionUtil.getHyoukaTen(ret.assessmentB, "B3割増あり");
+            string key15WA = OpinionUtil.getHyoukaTen(ret.assessmentB, "B4割増あり");
 
             string key17 = OpinionUtil.getHyoukaTen(ret.assessmentC, "C11分間合格");
             string key18 = OpinionUtil.getHyoukaTen(ret.assessmentC, "C21分間合格");
@@ -256,58 +256,52 @@ namespace opinion.Lib.dto
             string key34 = ret.assessmentE.hyokaten;
 
             // 成績差分画面評価点（割増あり、割増無し）
-            ret.assessmentDiff.b_r1_1 = OpinionUtil.getConcatenateDiffHyouka(key9A23, key9);
-            ret.assessmentDiff.b_r1_2 = OpinionUtil.setHyokaDiffPercentile(key9A23, key9, "B1");
-            ret.assessmentDiff.b_r2_1 = OpinionUtil.getConcatenateDiffHyouka(key11B23, key11);
-            ret.assessmentDiff.b_r2_2 = OpinionUtil.setHyokaDiffPercentile(key11B23, key11, "B2");
-            ret.assessmentDiff.b_r3_1 = OpinionUtil.getConcatenateDiffHyouka(key13B23, key13);
-            ret.assessmentDiff.b_r3_2 = OpinionUtil.setHyokaDiffPercentile(key13B23, key13, "B3");
-            ret.assessmentDiff.b_r4_1 = OpinionUtil.getConcatenateDiffHyouka(key15B23, key15);
-            ret.assessmentDiff.b_r4_2 = OpinionUtil.setHyokaDiffPercentile(key15B23, key15, "B4");
+            ret.assessmentDiff.b_r1_1 = OpinionUtil.getConcatenateDiffHyouka(key9WA, key9);
+            ret.assessmentDiff.b_r1_2 = OpinionUtil.setHyokaDiffPercentile(key9WA, key9, "B1");
+            ret.assessmentDiff.b_r2_1 = OpinionUtil.getConcatenateDiffHyouka(key11WA, key11);
+            ret.assessmentDiff.b_r2_2 = OpinionUtil.setHyokaDiffPercentile(key11WA, key11, "B2");
+            ret.assessmentDiff.b_r3_1 = OpinionUtil.getConcatenateDiffHyouka(key13WA, key13);
+            ret.assessmentDiff.b_r3_2 = OpinionUtil.setHyokaDiffPercentile(key13WA, key13, "B3");
+            ret.assessmentDiff.b_r4_1 = OpinionUtil.getConcatenateDiffHyouka(key15WA, key15);
+            ret.assessmentDiff.b_r4_2 = OpinionUtil.setHyokaDiffPercentile(key15WA, key15, "B4");
 
             // 成績差分画面評価点（B1-B2）~（B1-B4）
-            string key1b1b2 = "B1-B2";
-            string key1b1b3 = "B1-B3";
-            string key1b1b4 = "B1-B4";
 
             // All B comparisons use the 割増あり values, never the 割増なし ones.
-            ret.assessmentDiff.b_r5_1 = OpinionUtil.getConcatenateDiffHyouka(key9A23, key11B23);
-            ret.assessmentDiff.b_r5_2 = OpinionUtil.setHyokaDiffPercentile(key9A23, key11B23, key1b1b2);
-            ret.assessmentDiff.b_r6_1 = OpinionUtil.getConcatenateDiffHyouka(key9A23, key13B23);
-            ret.assessmentDiff.b_r6_2 = OpinionUtil.setHyokaDiffPercentile(key9A23, key13B23, key1b1b3);
-            ret.assessmentDiff.b_r7_1 = OpinionUtil.getConcatenateDiffHyouka(key9A23, key15B23);
-            ret.assessmentDiff.b_r7_2 = OpinionUtil.setHyokaDiffPercentile(key9A23, key15B23, key1b1b4);
+            ret.assessmentDiff.b_r5_1 = OpinionUtil.getConcatenateDiffHyouka(key9WA, key11WA);
+            ret.assessmentDiff.b_r5_2 = OpinionUtil.setHyokaDiffPercentile(key9WA, key11WA, "B1-B2");
+            ret.assessmentDiff.b_r6_1 = OpinionUtil.getConcatenateDiffHyouka(key9WA, key13WA);
+            ret.assessmentDiff.b_r6_2 = OpinionUtil.setHyokaDiffPercentile(key9WA, key13WA, "B1-B3");
+            ret.assessmentDiff.b_r7_1 = OpinionUtil.getConcatenateDiffHyouka(key9WA, key15WA);
+            ret.assessmentDiff.b_r7_2 = OpinionUtil.setHyokaDiffPercentile(key9WA, key15WA, "B1-B4");
 
             // 成績差分画面評価点（C1-C2）（C1-C3）
-            string key2c1c2 = "C1-C2";
-            string key2c1c3 = "C1-C3";
             ret.assessmentDiff.c_r1_1 = OpinionUtil.getConcatenateDiffHyouka(key17, key18);
-            ret.assessmentDiff.c_r1_2 = OpinionUtil.setHyokaDiffPercentile(key17, key18, key2c1c2);
+            ret.assessmentDiff.c_r1_2 = OpinionUtil.setHyokaDiffPercentile(key17, key18, "C1-C2");
             ret.assessmentDiff.c_r2_1 = OpinionUtil.getConcatenateDiffHyouka(key17, key19);
-            ret.assessmentDiff.c_r2_2 = OpinionUtil.setHyokaDiffPercentile(key17, key19, key2c1c3);
+            ret.assessmentDiff.c_r2_2 = OpinionUtil.setHyokaDiffPercentile(key17, key19, "C1-C3");
 
             // 成績差分画面評価点（D1-D2）
-            string key3d1d2 = "D1-D2";
             ret.assessmentDiff.d_r1_1 = OpinionUtil.getConcatenateDiffHyouka(key31, key32);
-            ret.assessmentDiff.d_r1_2 = OpinionUtil.setHyokaDiffPercentile(key31, key32, key3d1d2);
+            ret.assessmentDiff.d_r1_2 = OpinionUtil.setHyokaDiffPercentile(key31, key32, "D1-D2");
 
             // 成績差分画面評価点（E）
             ret.assessmentDiff.e_r1_1 = OpinionUtil.getConcatenateDiffHyouka(key33, key34);
             ret.assessmentDiff.e_r1_2 = OpinionUtil.setHyokaDiffPercentile(key33, key34, "E");
 
             // おすすめトレーニング判定
-            ret.recommendTraining = recommendTraining(key0, key1, key2, key3, key9A23, key11B23, key13B23, key15B23, key17, key18, key19, key21, key31, key32, key33);
+            ret.recommendTraining = recommendTraining(key0, key1, key2, key3, key9WA, key11WA, key13WA, key15WA, key17, key18, key19, key21, key31, key32, key33);
 
             /* 
              * 指数
              */
-            OpinionOutputExponentValues exponentECA;
+            OpinionOutputExponentValues exponentECGI;
             OpinionOutputExponentValues exponentECAI;
             OpinionOutputExponentValues exponentVAAI;
             OpinionOutputExponentValues exponentVPSI;
             OpinionOutputExponentValues exponentVAI;
 
-            exponentECA = new OpinionOutputExponentValues();
+            exponentECGI = new OpinionOutputExponentValues();
             exponentECAI = new OpinionOutputExponentValues();
             exponentVAAI = new OpinionOutputExponentValues();
             exponentVPSI = new OpinionOutputExponentValues();
@@ -319,9 +313,9 @@ namespace opinion.Lib.dto
             {
                 // The index total is a plain sum of the parts' rating points, e.g. A1合格 8 + A2合格 9
                 // = 17, then mapped to an index and percentile.
-                exponentECA.hyokaten = (int.Parse(key0) + int.Parse(key2)).ToString();
-                exponentECA.exponent = OpinionUtil.getExponent(exponentECA.hyokaten, "ECGI");
-                exponentECA.parcentile = OpinionUtil.getExponentParcentile(exponentECA.exponent);
+                exponentECGI.hyokaten = (int.Parse(key0) + int.Parse(key2)).ToString();
+                exponentECGI.exponent = OpinionUtil.getExponent(exponentECGI.hyokaten, "ECGI");
+                exponentECGI.parcentile = OpinionUtil.getExponentParcentile(exponentECGI.exponent);
             }
             if (!string.IsNullOrEmpty(key1) && !string.IsNullOrEmpty(key3))
             {
@@ -329,9 +323,9 @@ namespace opinion.Lib.dto
                 exponentECAI.exponent = OpinionUtil.getExponent(exponentECAI.hyokaten, "ECAI");
                 exponentECAI.parcentile = OpinionUtil.getExponentParcentile(exponentECAI.exponent);
             }
-            if (!string.IsNullOrEmpty(key9A23) && !string.IsNullOrEmpty(key11B23))
+            if (!string.IsNullOrEmpty(key9WA) && !string.IsNullOrEmpty(key11WA))
             {
-                exponentVAI.hyokaten = (int.Parse(key9A23) + int.Parse(key11B23)).ToString();
+                exponentVAI.hyokaten = (int.Parse(key9WA) + int.Parse(key11WA)).ToString();
                 exponentVAI.exponent = OpinionUtil.getExponent(exponentVAI.hyokaten, "VAI");
                 exponentVAI.parcentile = OpinionUtil.getExponentParcentile(exponentVAI.exponent);
             }
@@ -351,7 +345,7 @@ namespace opinion.Lib.dto
             }
 
             // Keys are fixed and added once; adding the same key twice would throw.
-            ret.exponent.Add("ECGI", exponentECA);
+            ret.exponent.Add("ECGI", exponentECGI);
             ret.exponent.Add("ECAI", exponentECAI);
             ret.exponent.Add("VAI", exponentVAI);
             ret.exponent.Add("VPSI", exponentVPSI);
@@ -369,11 +363,9 @@ namespace opinion.Lib.dto
             conversion.Add("B1", AssessmentB.getConversion(ret.assessmentB, "B1割増あり")); // B1割増ありから取得しないといけない
             conversion.Add("B2", AssessmentB.getConversion(ret.assessmentB, "B2割増あり")); // B2割増ありから取得しないといけない
 
-            string goukei = "1分間合格";
-
-            conversion.Add("C1", AssessmentC.getConversion(ret.assessmentC, "C1" + goukei, "VPSI"));
-            conversion.Add("C2", AssessmentC.getConversion(ret.assessmentC, "C2" + goukei, "VPSI"));
-            conversion.Add("C3", AssessmentC.getConversion(ret.assessmentC, "C3" + goukei, "VPSI"));
+            conversion.Add("C1", AssessmentC.getConversion(ret.assessmentC, "C11分間合格", "VPSI"));
+            conversion.Add("C2", AssessmentC.getConversion(ret.assessmentC, "C21分間合格", "VPSI"));
+            conversion.Add("C3", AssessmentC.getConversion(ret.assessmentC, "C31分間合格", "VPSI"));
             conversion.Add("C4", AssessmentC.getConversion(ret.assessmentC, "C4", "VAAI"));
             conversion.Add("D1", AssessmentD1.getConversion(ret.assessmentD1));
             conversion.Add("D2", AssessmentD2.getConversion(ret.assessmentD2));
@@ -418,7 +410,7 @@ namespace opinion.Lib.dto
         /// are 6 or 7; 8 and above never count.
         /// </summary>
         public RecommendTraining recommendTraining(
-            string a1Hyouka, string a2Hyouka, string a3Hyouka, string a4Hyouka,
+            string a1GoukakuHyouka, string a1HirituHyouka, string a2GoukakuHyouka, string a2HirituHyouka,
             string b1HyoukaWA, string b2HyoukaWA, string b3HyoukaWA, string b4HyoukaWA,
             string c1Hyouka, string c2Hyouka, string c3Hyouka, string c4Hyouka,
             string d1Hyouka, string d2Hyouka, string e1Hyouka)
@@ -428,9 +420,9 @@ namespace opinion.Lib.dto
 
             {
                 int count = 0;
-                if (!string.IsNullOrEmpty(a1Hyouka))
+                if (!string.IsNullOrEmpty(a1GoukakuHyouka))
                 {
-                    int _value = int.Parse(a1Hyouka);
+                    int _value = int.Parse(a1GoukakuHyouka);
                     // A single score of 5 or below is enough on its own.
                     if (_value <= 5)
                     {
@@ -441,9 +433,9 @@ namespace opinion.Lib.dto
                         count++;
                     }
                 }
-                if (!string.IsNullOrEmpty(a2Hyouka))
+                if (!string.IsNullOrEmpty(a1HirituHyouka))
                 {
-                    int _value = int.Parse(a2Hyouka);
+                    int _value = int.Parse(a1HirituHyouka);
                     if (_value <= 5)
                     {
                         ret.iraira = true; ret.pencil = true;
@@ -453,9 +445,9 @@ namespace opinion.Lib.dto
                         count++;
                     }
                 }
-                if (!string.IsNullOrEmpty(a3Hyouka))
+                if (!string.IsNullOrEmpty(a2GoukakuHyouka))
                 {
-                    int _value = int.Parse(a3Hyouka);
+                    int _value = int.Parse(a2GoukakuHyouka);
                     if (_value <= 5)
                     {
                         ret.iraira = true; ret.pencil = true;
@@ -465,9 +457,9 @@ namespace opinion.Lib.dto
                         count++;
                     }
                 }
-                if (!string.IsNullOrEmpty(a4Hyouka))
+                if (!string.IsNullOrEmpty(a2HirituHyouka))
                 {
-                    int _value = int.Parse(a4Hyouka);
+                    int _value = int.Parse(a2HirituHyouka);
                     if (_value <= 5)
                     {
                         ret.iraira = true; ret.pencil = true;
