@@ -107,35 +107,35 @@ namespace opinion.Lib.dto
                 soten += assessmentA.point;
             }
 
-            string ausetsuDoStr = "";
-            string ausetsPercentStr = "";
+            string tasseiDoStr = "";
+            string tasseiPercentStr = "";
             // A score of 0 takes this branch too, so the ratio is "0.00" and the percent is "0"
             // with no division.
             if (soten == 0 || assessmentCount == 0)
             {
-                ausetsuDoStr = "0.00";
-                ausetsPercentStr = "0";
+                tasseiDoStr = "0.00";
+                tasseiPercentStr = "0";
             }
             else
             {
                 // 実施結果表出力_達成度
-                double ausetsuDo = (double)soten / (double)assessmentCount;
-                ausetsuDoStr = OpinionUtil.roundStr(ausetsuDo, 100, "F2");
+                double tasseiDo = (double)soten / assessmentCount;
+                tasseiDoStr = OpinionUtil.roundStr(tasseiDo, 100, "F2");
                 // Math.Round here uses banker's rounding, unlike roundStr. Example: a ratio of
                 // 0.625 gives 62.
-                ausetsPercentStr = System.Math.Round(ausetsuDo * 100).ToString();
+                tasseiPercentStr = System.Math.Round(tasseiDo * 100).ToString();
             }
 
 
             // 実施結果表出力値
             assessResultTotalMet.soten = soten.ToString();
             assessResultTotalAchievement.soten = assessmentCount.ToString();
-            assessResultTotalRate.soten = ausetsuDoStr;
+            assessResultTotalRate.soten = tasseiDoStr;
 
             // Each row's table key is its own raw value: earned score, maximum, or whole percent.
             assessResultTotalMet.hyokaten = OpinionUtil.getHyoukaTen(assessmentType, "合格", soten.ToString());
             assessResultTotalAchievement.hyokaten = OpinionUtil.getHyoukaTen(assessmentType, "達成", assessmentCount.ToString());
-            assessResultTotalRate.hyokaten = OpinionUtil.getHyoukaTen(assessmentType, "比率", ausetsPercentStr);
+            assessResultTotalRate.hyokaten = OpinionUtil.getHyoukaTen(assessmentType, "比率", tasseiPercentStr);
 
             assessResultTotalMet.parcentile = OpinionUtil.getParcentile(assessResultTotalMet.hyokaten);
             assessResultTotalAchievement.parcentile = OpinionUtil.getParcentile(assessResultTotalAchievement.hyokaten);
@@ -143,7 +143,7 @@ namespace opinion.Lib.dto
 
             assessResultTotalMet.testAge = OpinionUtil.getTestAge(assessmentType, "合格", soten.ToString());
             assessResultTotalAchievement.testAge = OpinionUtil.getTestAge(assessmentType, "達成", assessmentCount.ToString());
-            assessResultTotalRate.testAge = OpinionUtil.getTestAge(assessmentType, "比率", ausetsPercentStr);
+            assessResultTotalRate.testAge = OpinionUtil.getTestAge(assessmentType, "比率", tasseiPercentStr);
 
             result.Add(assessmentType + "達成", assessResultTotalAchievement);
             result.Add(assessmentType + "合格", assessResultTotalMet);

@@ -133,8 +133,8 @@ namespace opinion.Lib.dto
             // The premium score adds 2 or 1 per correct answer, depending on time. The plain score
             // adds 1 per correct answer. For example, three correct answers at 8000, 12000 and
             // 9000 give 5 and 3.
-            int warimaViewSoten = 0;
-            int warimaViewSotenNasi = 0;
+            int warimasiSoten = 0;
+            int warimasiNasiSoten = 0;
             int countNum = 0;
             int noReaction = 0;
             int falseNum = 0;
@@ -149,8 +149,8 @@ namespace opinion.Lib.dto
 
                 if (assessmentB.currect_result == 1)
                 {
-                    warimaViewSoten += getWarimasiSoten(assessmentB);
-                    warimaViewSotenNasi++;
+                    warimasiSoten += getWarimasiSoten(assessmentB);
+                    warimasiNasiSoten++;
                 }
 
                 if (assessmentB.answer_result == 0)
@@ -173,13 +173,13 @@ namespace opinion.Lib.dto
             }
             // Only the base values are set on the premium entry. The counts, rates and reaction
             // statistics go on the plain entry alone.
-            opinionResultWarimasi = OpinionUtil.setBaseValues(warimaViewSoten, key, "割増あり", opinionResultWarimasi);
-            opinionResultWarimasinasi = OpinionUtil.setBaseValues(warimaViewSotenNasi, key, "割増なし", opinionResultWarimasinasi);
+            opinionResultWarimasi = OpinionUtil.setBaseValues(warimasiSoten, key, "割増あり", opinionResultWarimasi);
+            opinionResultWarimasinasi = OpinionUtil.setBaseValues(warimasiNasiSoten, key, "割増なし", opinionResultWarimasinasi);
             opinionResultWarimasinasi.countNum = countNum.ToString();
             opinionResultWarimasinasi.noReaction = noReaction.ToString();
             opinionResultWarimasinasi.falseNum = falseNum.ToString();
             // The last argument is null here, while the C tests pass a sub-label such as "1分間".
-            List<string> correctPercentRate = OpinionUtil.setCorrectPercentRate(warimaViewSotenNasi, countNum, noReaction, key, null);
+            List<string> correctPercentRate = OpinionUtil.setCorrectPercentRate(warimasiNasiSoten, countNum, noReaction, key, null);
             opinionResultWarimasinasi.correctPercent = correctPercentRate[0];
             opinionResultWarimasinasi.appearanceRate = correctPercentRate[1];
             // Index order 0..5 is max, min, average, SE, CV and appearance rate. It must match the

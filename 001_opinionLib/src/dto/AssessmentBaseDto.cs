@@ -20,8 +20,8 @@ namespace opinion.Lib.dto
             //秒に変換
             float timeSec = float.Parse(passedTime) / 1000f;
             //小数点1桁までにする
-            string timeSecMinus = timeSec.ToString("0.0");
-            builder.Append(timeSecMinus);
+            string timeSecStr = timeSec.ToString("0.0");
+            builder.Append(timeSecStr);
             return builder.ToString();
         }
     }

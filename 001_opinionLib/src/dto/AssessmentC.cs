@@ -86,7 +86,7 @@ namespace opinion.Lib.dto
             // The key must be present in assessmentResultDic, or the indexer throws.
             ArrayList resultList = assessmentResultDic[jsonKey];
             ArrayList min1Result = new ArrayList();
-            ArrayList Q20Result = new ArrayList();
+            ArrayList q20Result = new ArrayList();
 
             //各検査の施行結果リストが0の場合
             if (resultList.Count == 0)
@@ -131,30 +131,30 @@ namespace opinion.Lib.dto
                 //20問情報
                 if (20 >= questionNo)
                 {
-                    Q20Result.Add(res);
+                    q20Result.Add(res);
                 }
             }
             if ("C4".Equals(assessmentType))
             {
-                OpinionOutputTableValuesC OptOutTabVal = new OpinionOutputTableValuesC();
+                OpinionOutputTableValuesC c4Values = new OpinionOutputTableValuesC();
                 // C4 is scored from the full result list, not from the one-minute or 20-question
                 // subsets.
-                OpinionOutputTableValuesCDBase opitabval = OpinionUtil.createC4AndD1Result(assessmentType, resultList);
-                OptOutTabVal.soten = opitabval.soten;
-                OptOutTabVal.hyokaten = opitabval.hyokaten;
-                OptOutTabVal.parcentile = opitabval.parcentile;
-                OptOutTabVal.testAge = opitabval.testAge;
-                OptOutTabVal.countNum = opitabval.countNum;
-                OptOutTabVal.noReaction = opitabval.noReaction;
-                OptOutTabVal.falseNum = opitabval.falseNum;
-                opinionResult.Add(assessmentType, OptOutTabVal);
+                OpinionOutputTableValuesCDBase cdValues = OpinionUtil.createC4AndD1Result(assessmentType, resultList);
+                c4Values.soten = cdValues.soten;
+                c4Values.hyokaten = cdValues.hyokaten;
+                c4Values.parcentile = cdValues.parcentile;
+                c4Values.testAge = cdValues.testAge;
+                c4Values.countNum = cdValues.countNum;
+                c4Values.noReaction = cdValues.noReaction;
+                c4Values.falseNum = cdValues.falseNum;
+                opinionResult.Add(assessmentType, c4Values);
             }
             else
             {
                 // The two subsets are scored on their own. Each call adds its own keys to the same
                 // dictionary.
                 opinionResult = createOpinionResult1Min(assessmentType, min1Result, opinionResult);
-                opinionResult = createOpinionResult20Q(assessmentType, Q20Result, opinionResult);
+                opinionResult = createOpinionResult20Q(assessmentType, q20Result, opinionResult);
             }
             return opinionResult;
         }
@@ -170,16 +170,16 @@ namespace opinion.Lib.dto
             createOpinionResult1Min(string assessmentType, ArrayList resultList, Dictionary<string, OpinionOutputTableValuesC> opinionResult)
         {
             OpinionOutputTableValuesC opinionResult1min = new OpinionOutputTableValuesC();
-            OpinionOutputTableValuesC OpinionResultseikai = new OpinionOutputTableValuesC();
+            OpinionOutputTableValuesC opinionResultSeikai = new OpinionOutputTableValuesC();
             //結果がnullの場合
             if (resultList.Count == 0)
             {
                 opinionResult.Add(assessmentType + "1分間達成", opinionResult1min);
-                opinionResult.Add(assessmentType + "1分間合格", OpinionResultseikai);
+                opinionResult.Add(assessmentType + "1分間合格", opinionResultSeikai);
                 return opinionResult;
             }
 
-            int mitiationSoten = 0;
+            int tasseiSoten = 0;
             int seikai = 0;
             int countNum = 0;
             int noReaction = 0;
@@ -192,7 +192,7 @@ namespace opinion.Lib.dto
 
                 // Every row in the window counts as an attempt, because rows not taken were
                 // already filtered out upstream.
-                mitiationSoten++;
+                tasseiSoten++;
 
                 if (assessmentC.currect_result == 1)
                 {
@@ -215,27 +215,27 @@ namespace opinion.Lib.dto
                 //合格時の回答時間
                 if (assessmentC.currect_result == 1) seikaiPassedTimeList.Add(assessmentC.passed_time);
             }
-            opinionResult1min = OpinionUtil.setBaseValues(mitiationSoten, assessmentType, "1分達成", opinionResult1min);
-            OpinionResultseikai = OpinionUtil.setBaseValues(seikai, assessmentType, "1分正答", OpinionResultseikai);
+            opinionResult1min = OpinionUtil.setBaseValues(tasseiSoten, assessmentType, "1分達成", opinionResult1min);
+            opinionResultSeikai = OpinionUtil.setBaseValues(seikai, assessmentType, "1分正答", opinionResultSeikai);
             // countNum is overwritten with the attempt count, so the rate below uses all attempts
             // and not only the rows with a reaction.
-            countNum = mitiationSoten;
-            OpinionResultseikai.countNum = countNum.ToString();
-            OpinionResultseikai.noReaction = noReaction.ToString();
-            OpinionResultseikai.falseNum = falseNum.ToString();
+            countNum = tasseiSoten;
+            opinionResultSeikai.countNum = countNum.ToString();
+            opinionResultSeikai.noReaction = noReaction.ToString();
+            opinionResultSeikai.falseNum = falseNum.ToString();
             List<string> correctPercentRate = OpinionUtil.setCorrectPercentRate(seikai, countNum, noReaction, assessmentType, "1分間");
-            OpinionResultseikai.correctPercent = correctPercentRate[0];
-            OpinionResultseikai.appearanceRate = correctPercentRate[1];
+            opinionResultSeikai.correctPercent = correctPercentRate[0];
+            opinionResultSeikai.appearanceRate = correctPercentRate[1];
             List<string> reactionValues = OpinionUtil.setReactionValues(seikaiPassedTimeList, assessmentType, "1分間");
-            OpinionResultseikai.reactionMax = reactionValues[0];
-            OpinionResultseikai.reactionMin = reactionValues[1];
-            OpinionResultseikai.reactionAve = reactionValues[2];
-            OpinionResultseikai.reactionSE = reactionValues[3];
-            OpinionResultseikai.reactionCV = reactionValues[4];
-            OpinionResultseikai.reactionAppearanceRate = reactionValues[5];
+            opinionResultSeikai.reactionMax = reactionValues[0];
+            opinionResultSeikai.reactionMin = reactionValues[1];
+            opinionResultSeikai.reactionAve = reactionValues[2];
+            opinionResultSeikai.reactionSE = reactionValues[3];
+            opinionResultSeikai.reactionCV = reactionValues[4];
+            opinionResultSeikai.reactionAppearanceRate = reactionValues[5];
 
             opinionResult.Add(assessmentType + "1分間達成", opinionResult1min);
-            opinionResult.Add(assessmentType + "1分間合格", OpinionResultseikai);
+            opinionResult.Add(assessmentType + "1分間合格", opinionResultSeikai);
             return opinionResult;
         }
 
@@ -250,11 +250,11 @@ namespace opinion.Lib.dto
             createOpinionResult20Q(string assessmentType, ArrayList resultList, Dictionary<string, OpinionOutputTableValuesC> opinionResult)
         {
 
-            OpinionOutputTableValuesC OpinionResultseikai = new OpinionOutputTableValuesC();
+            OpinionOutputTableValuesC opinionResultSeikai = new OpinionOutputTableValuesC();
             //結果がnullの場合
             if (resultList.Count == 0)
             {
-                opinionResult.Add(assessmentType + "20問", OpinionResultseikai);
+                opinionResult.Add(assessmentType + "20問", opinionResultSeikai);
                 return opinionResult;
             }
 
@@ -289,22 +289,22 @@ namespace opinion.Lib.dto
                 //合格時の回答時間
                 if (assessmentC.currect_result == 1) seikaiPassedTimeList.Add(assessmentC.passed_time);
             }
-            OpinionResultseikai.soten = seikai.ToString();
-            OpinionResultseikai.countNum = countNum.ToString();
-            OpinionResultseikai.noReaction = noReaction.ToString();
-            OpinionResultseikai.falseNum = falseNum.ToString();
+            opinionResultSeikai.soten = seikai.ToString();
+            opinionResultSeikai.countNum = countNum.ToString();
+            opinionResultSeikai.noReaction = noReaction.ToString();
+            opinionResultSeikai.falseNum = falseNum.ToString();
             List<string> correctPercentRate = OpinionUtil.setCorrectPercentRate(seikai, countNum, noReaction, assessmentType, "20問");
-            OpinionResultseikai.correctPercent = correctPercentRate[0];
-            OpinionResultseikai.appearanceRate = correctPercentRate[1];
+            opinionResultSeikai.correctPercent = correctPercentRate[0];
+            opinionResultSeikai.appearanceRate = correctPercentRate[1];
             List<String> reactionValues = OpinionUtil.setReactionValues(seikaiPassedTimeList, assessmentType, "20問");
-            OpinionResultseikai.reactionMax = reactionValues[0];
-            OpinionResultseikai.reactionMin = reactionValues[1];
-            OpinionResultseikai.reactionAve = reactionValues[2];
-            OpinionResultseikai.reactionSE = reactionValues[3];
-            OpinionResultseikai.reactionCV = reactionValues[4];
-            OpinionResultseikai.reactionAppearanceRate = reactionValues[5];
+            opinionResultSeikai.reactionMax = reactionValues[0];
+            opinionResultSeikai.reactionMin = reactionValues[1];
+            opinionResultSeikai.reactionAve = reactionValues[2];
+            opinionResultSeikai.reactionSE = reactionValues[3];
+            opinionResultSeikai.reactionCV = reactionValues[4];
+            opinionResultSeikai.reactionAppearanceRate = reactionValues[5];
 
-            opinionResult.Add(assessmentType + "20問", OpinionResultseikai);
+            opinionResult.Add(assessmentType + "20問", opinionResultSeikai);
             return opinionResult;
         }
 

@@ -88,15 +88,15 @@ namespace opinion.Lib.dto
             }
 
             // Scoring is shared with C4, so both go through the same helper.
-            OpinionOutputTableValuesCDBase opitabvaluesCDB = OpinionUtil.createC4AndD1Result(assessmentType, resultList);
+            OpinionOutputTableValuesCDBase cdValues = OpinionUtil.createC4AndD1Result(assessmentType, resultList);
 
-            opinionResult.soten = opitabvaluesCDB.soten;
-            opinionResult.hyokaten = opitabvaluesCDB.hyokaten;
-            opinionResult.parcentile = opitabvaluesCDB.parcentile;
-            opinionResult.testAge = opitabvaluesCDB.testAge;
-            opinionResult.countNum = opitabvaluesCDB.countNum;
-            opinionResult.noReaction = opitabvaluesCDB.noReaction;
-            opinionResult.falseNum = opitabvaluesCDB.falseNum;
+            opinionResult.soten = cdValues.soten;
+            opinionResult.hyokaten = cdValues.hyokaten;
+            opinionResult.parcentile = cdValues.parcentile;
+            opinionResult.testAge = cdValues.testAge;
+            opinionResult.countNum = cdValues.countNum;
+            opinionResult.noReaction = cdValues.noReaction;
+            opinionResult.falseNum = cdValues.falseNum;
 
             return opinionResult;
 

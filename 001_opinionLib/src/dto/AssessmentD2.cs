@@ -72,31 +72,27 @@ namespace opinion.Lib.dto
             selectedQuestionList = AssessmentD2History.getSelectedAnswer(d2_history, resultList);
 
             //選択番号ごとの正誤判定
-            List<int> correctIdx1 = Constants.D2_CORRECT1;
-            List<int> correctIdx2 = Constants.D2_CORRECT2;
-            List<int> correctIdx3 = Constants.D2_CORRECT3;
-            List<int> correctIdx4 = Constants.D2_CORRECT4;
             List<int> questionDetail = new List<int>();
             //1
-            questionDetail = getQuestionData(selectedQuestionList[0], correctIdx1);
+            questionDetail = getQuestionData(selectedQuestionList[0], Constants.D2_CORRECT1);
             correctAns.Add(questionDetail[0]);
             correctOver.Add(questionDetail[1]);
             correctSoten.Add(questionDetail[2]);
             correctFal.Add(questionDetail[3]);
             //2
-            questionDetail = getQuestionData(selectedQuestionList[1], correctIdx2);
+            questionDetail = getQuestionData(selectedQuestionList[1], Constants.D2_CORRECT2);
             correctAns.Add(questionDetail[0]);
             correctOver.Add(questionDetail[1]);
             correctSoten.Add(questionDetail[2]);
             correctFal.Add(questionDetail[3]);
             //3
-            questionDetail = getQuestionData(selectedQuestionList[2], correctIdx3);
+            questionDetail = getQuestionData(selectedQuestionList[2], Constants.D2_CORRECT3);
             correctAns.Add(questionDetail[0]);
             correctOver.Add(questionDetail[1]);
             correctSoten.Add(questionDetail[2]);
             correctFal.Add(questionDetail[3]);
             //4
-            questionDetail = getQuestionData(selectedQuestionList[3], correctIdx4);
+            questionDetail = getQuestionData(selectedQuestionList[3], Constants.D2_CORRECT4);
             correctAns.Add(questionDetail[0]);
             correctOver.Add(questionDetail[1]);
             correctSoten.Add(questionDetail[2]);

@@ -59,7 +59,7 @@ namespace opinion.Lib.dto
 				return ret;
 			}
 			int score = 0;
-			int yesNo = 0;
+			int seikai = 0;
 			// Fifteen slots, one per question; -1 marks a question with no answered row, and it is
 			// written to the report as "-1".
 			int[] correct = { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
@@ -82,11 +82,11 @@ namespace opinion.Lib.dto
 				// Throws if passed_time is empty or not a number; the value is in milliseconds.
 				double passedTime = double.Parse(res.passed_time);
 				// A correct answer adds 3 points under 50 s, 2 under 65 s, otherwise 1; for
-				// example, correct answers at 40 s and 70 s give 4 points, while yesNo counts them
+				// example, correct answers at 40 s and 70 s give 4 points, while seikai counts them
 				// as 2.
 				if (res.currect_result == 1)
 				{
-					yesNo++;
+					seikai++;
 					if (passedTime < 50000.0)
                     {
 						score = score + 3;
@@ -125,7 +125,7 @@ namespace opinion.Lib.dto
 			ret.hyokatenWA = OpinionUtil.getHyoukaTen(assessmentType, "割増あり", ret.sotenWA);
 			ret.parcentileWA = OpinionUtil.getParcentile(ret.hyokatenWA);
 			ret.testAgeWA = OpinionUtil.getTestAge(assessmentType, "割増あり", ret.sotenWA);
-			ret.soten = yesNo.ToString();
+			ret.soten = seikai.ToString();
 			ret.hyokaten = OpinionUtil.getHyoukaTen(assessmentType, "割増なし", ret.soten);
 			ret.parcentile = OpinionUtil.getParcentile(ret.hyokaten);
 			ret.testAge = OpinionUtil.getTestAge(assessmentType, "割増なし", ret.soten);

@@ -5,8 +5,7 @@ using System.Runtime.Serialization;
 namespace opinion.Lib.dto
 {
     /// <summary>
-    /// Raw per-subtest data as dictionaries of lists, keyed by the names in the JSON. The B
-    /// property name differs from its JSON name "assessmentB".
+    /// Raw per-subtest data as dictionaries of lists, keyed by the names in the JSON.
     /// </summary>
     [DataContract]
     public class OpinionJson
@@ -16,7 +15,7 @@ namespace opinion.Lib.dto
         [DataMember(Name = "assessmentA")]
         public Dictionary<string, ArrayList> dicAssessmentA { get; set; } = new Dictionary<string, ArrayList>();
         [DataMember(Name = "assessmentB")]
-        public Dictionary<string, ArrayList> dicAssessmentB1 { get; set; } = new Dictionary<string, ArrayList>();
+        public Dictionary<string, ArrayList> dicAssessmentB { get; set; } = new Dictionary<string, ArrayList>();
         [DataMember(Name = "assessmentC")]
         public Dictionary<string, ArrayList> dicAssessmentC { get; set; } = new Dictionary<string, ArrayList>();
         [DataMember(Name = "assessmentD1")]

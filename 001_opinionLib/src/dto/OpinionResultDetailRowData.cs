@@ -63,13 +63,8 @@ namespace opinion.Lib.dto {
         public int plus_diff_appearance_rate { get; set; } = 0;
 		[DataMember(Name="q20_soten")]
         public int q20_soten { get; set; } = 0;
-		/// <summary>
-		/// The wire key q20_appearance_rate is bound to a member spelled with a full-width q, which
-		/// is a distinct identifier from q20_soten above. Both must keep their exact spelling to
-		/// stay separate members.
-		/// </summary>
 		[DataMember(Name="q20_appearance_rate")]
-        public int ｑ20_soten { get; set; } = 0;
+        public int q20_appearance_rate { get; set; } = 0;
 		[DataMember(Name="q20_reaction_ave_time")]
         public int q20_reaction_ave_time { get; set; } = 0;
 		[DataMember(Name="q20_reaction_standard_deviation")]

@@ -547,18 +547,18 @@ namespace opinion.Lib.util
             result.Add(OpinionUtil.roundStr(calcElemetList[1], 100, "F2"));
             result.Add(OpinionUtil.roundStr(calcElemetList[2], 100, "F2"));
             result.Add(OpinionUtil.roundStr(calcElemetList[3], 100, "F2"));
-            string roundDaundRate = OpinionUtil.roundStr(calcElemetList[4], 100, "F2");
-            result.Add(roundDaundRate);
+            string roundCV = OpinionUtil.roundStr(calcElemetList[4], 100, "F2");
+            result.Add(roundCV);
 
             if (subKey == null)
             {
                 // Looked up with the rounded coefficient of variation, so the lookup matches the
                 // figure shown in the report.
-                result.Add(OpinionUtil.getReactionAppearanceRateAppearanceRate(key, double.Parse(roundDaundRate)));
+                result.Add(OpinionUtil.getReactionAppearanceRateAppearanceRate(key, double.Parse(roundCV)));
             }
             else
             {
-                result.Add(OpinionUtil.getReactionAppearanceRateAppearanceRateBySubKey(key, subKey, double.Parse(roundDaundRate)));
+                result.Add(OpinionUtil.getReactionAppearanceRateAppearanceRateBySubKey(key, subKey, double.Parse(roundCV)));
             }
 
             return result;
@@ -635,7 +635,7 @@ namespace opinion.Lib.util
             // 粗点として返却するval
             double soten = 0;
 
-            int maxAnswerNo = 0;
+            int maxQuestionNo = 0;
             foreach (JObject elem in resultList)
             {
                 var type = elem["answer_type"].ToString();
@@ -666,9 +666,9 @@ namespace opinion.Lib.util
                 }
 
                 var questionNo = int.Parse(elem["question_no"].ToString());
-                if (maxAnswerNo < questionNo)
+                if (maxQuestionNo < questionNo)
                 {
-                    maxAnswerNo = questionNo;
+                    maxQuestionNo = questionNo;
                     if ("C4".Equals(assessmentType))
                     {
                         // Fixed offsets: C4 subtracts 1.5 and D1 subtracts 0.5. Example: an
