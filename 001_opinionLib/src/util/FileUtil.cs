@@ -73,24 +73,21 @@ namespace opinion.Lib.util
         {
 
             // Like saveTextFile, this depends on Shift_JIS being available on the runtime.
-            string value = System.IO.File.ReadAllText(path, System.Text.Encoding.GetEncoding("Shift_JIS"));
-            return value;
+            return System.IO.File.ReadAllText(path, System.Text.Encoding.GetEncoding("Shift_JIS"));
         }
 
         //UTF8テキストの読み込み
         public static string readUtf8<T>(string path)
         {
 
-            string value = System.IO.File.ReadAllText(path, System.Text.Encoding.GetEncoding("UTF-8"));
-            return value;
+            return System.IO.File.ReadAllText(path, System.Text.Encoding.GetEncoding("UTF-8"));
         }
 
         //ファイルが存在するかチェック
         public static bool existsFile(string pathName)
         {
 
-            string targetpath = pathName;
-            return System.IO.File.Exists(targetpath);
+            return System.IO.File.Exists(pathName);
         }
 
         public static bool existsKeyFile(string Directry, string pathName)
