@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows;
 using Microsoft.Win32;
 using WAVESCommonLib.src.common.aop;
+using WAVESCommonLib.src.common.constants;
 using WAVESCommonLib.src.common.util;
 using WAVESCommonLib.src.data.db;
 using WAVESCommonLib.src.dto.db;
@@ -245,9 +246,9 @@ namespace WAVESCommonLib.src.page
             {
                 profile.csvDispStudentSex = "";
             }
-            else if (int_csvStudentSex == 1)
+            else if (int_csvStudentSex == CodeConstants.CODE_SEX_MALE)
                 profile.csvDispStudentSex = "男";
-            else if (int_csvStudentSex == 2)
+            else if (int_csvStudentSex == CodeConstants.CODE_SEX_FEMALE)
                 profile.csvDispStudentSex = "女";
             else
                 profile.csvDispStudentSex = "";
@@ -336,7 +337,7 @@ namespace WAVESCommonLib.src.page
             {
                 // Safe to parse because the checks above limit the value to one digit.
                 int nStudentSex = int.Parse(strStudentSex);
-                if ((nStudentSex == 1) || (nStudentSex == 2))
+                if ((nStudentSex == CodeConstants.CODE_SEX_MALE) || (nStudentSex == CodeConstants.CODE_SEX_FEMALE))
                 {
                     profile.IsCsvStudentSexError = false;
                 }

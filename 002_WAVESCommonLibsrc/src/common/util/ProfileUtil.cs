@@ -1,4 +1,5 @@
 using System;
+using WAVESCommonLib.src.common.constants;
 using WAVESCommonLib.src.dto.db;
 
 namespace WAVESCommonLib.src.common.util
@@ -38,14 +39,13 @@ namespace WAVESCommonLib.src.common.util
             // unchanged, so the display shows the raw yyyyMMdd string instead of throwing.
             pe.dispStudentBirthday = StringUtil.convertTextDateFormat(birthDate, "yyyyMMdd", "yyyy年MM月dd日");
 
-            // The values match CODE_SEX_MALE and CODE_SEX_FEMALE in CodeConstants. Any other code
-            // shows as empty.
+            // Any other code shows as empty.
             switch (pe.student_sex)
             {
-                case 1:
+                case CodeConstants.CODE_SEX_MALE:
                     pe.dispStudentSex = "男";
                     break;
-                case 2:
+                case CodeConstants.CODE_SEX_FEMALE:
                     pe.dispStudentSex = "女";
                     break;
                 default:

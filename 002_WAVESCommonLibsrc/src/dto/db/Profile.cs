@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Data.SQLite;
+using WAVESCommonLib.src.common.constants;
 using WAVESCommonLib.src;
 
 namespace WAVESCommonLib.src.dto.db
@@ -696,7 +697,7 @@ namespace WAVESCommonLib.src.dto.db
             ret.Add(student_birthday_day.ToString());
 
             // Any value other than 1, including the -1 default, is shown as the second label.
-            if(student_sex == 1)
+            if(student_sex == CodeConstants.CODE_SEX_MALE)
             {
                 ret.Add("男");
             } else

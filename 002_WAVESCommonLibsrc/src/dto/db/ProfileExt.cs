@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization.Json;
+using WAVESCommonLib.src.common.constants;
 
 namespace WAVESCommonLib.src.dto.db
 {
@@ -31,9 +32,9 @@ namespace WAVESCommonLib.src.dto.db
             // Values are joined without padding, for example 2015, 4 and 3 give "2015/4/3".
             su.dispStudentBirthday = su.student_birthday_year + "/" + su.student_birthday_month + "/" + su.student_birthday_day;
             // Only 1 and 2 map to a label, and any other value shows as empty text.
-            if (su.student_sex == 1)
+            if (su.student_sex == CodeConstants.CODE_SEX_MALE)
                 su.dispStudentSex = "男";
-            else if (su.student_sex == 2)
+            else if (su.student_sex == CodeConstants.CODE_SEX_FEMALE)
                 su.dispStudentSex = "女";
             else
                 su.dispStudentSex = "";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Runtime.Serialization;
+using WAVESCommonLib.src.common.constants;
 
 namespace WAVESCommonLib.src.dto.db
 {
@@ -112,7 +113,7 @@ namespace WAVESCommonLib.src.dto.db
                         d.isGet = true;
                         // If duplicate rows match the same entry, the isNew value from the last
                         // one read wins.
-                        d.isNew = db.isNew == 1 ? true : false;
+                        d.isNew = db.isNew == 1;
                     }
                 }
             }
@@ -132,20 +133,20 @@ namespace WAVESCommonLib.src.dto.db
 
             // Training 7 tops out at 10, training 8 at 20, trainings 9 and 10 at 30, and every
             // other training at 50. These limits match the catalogue in getRewordDataList.
-            var level = 50;
+            var level = TraningConstants.MAX_LEVEL;
             //難易度上限設定
 
-            if (trainning_no == 7)
+            if (trainning_no == TraningConstants.TRANING_LINECONNECT_G1_NO)
             {
-                level = 10;
+                level = TraningConstants.MAX_LEVEL_LINE_CONNECT1;
             }
-            else if (trainning_no == 8)
+            else if (trainning_no == TraningConstants.TRANING_LINECONNECT_G2_NO)
             {
-                level = 20;
+                level = TraningConstants.MAX_LEVEL_LINE_CONNECT2;
             }
-            else if (trainning_no == 9 || trainning_no == 10)
+            else if (trainning_no == TraningConstants.TRANING_LINECONNECT_G3_NO || trainning_no == TraningConstants.TRANING_LINECONNECT_T1_NO)
             {
-                level = 30;
+                level = TraningConstants.MAX_LEVEL_LINE_CONNECT3;
             }
 
 
@@ -177,7 +178,7 @@ namespace WAVESCommonLib.src.dto.db
 
             // The upper bound is 50 for every training, so a level above a training's catalogue
             // maximum inserts rows that selectRewardData will not match.
-            for (int i = 5; i <= 50; i += 5)
+            for (int i = 5; i <= TraningConstants.MAX_LEVEL; i += 5)
             {
                 // Levels rise as the loop runs, so the first level above the given one ends the
                 // whole method.

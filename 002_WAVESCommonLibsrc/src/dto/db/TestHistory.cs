@@ -74,11 +74,11 @@ namespace WAVESCommonLib.src.dto.db
                         // progress maps to flags: 0 is not selected, 1 is selected only, 2 is run
                         // but not marked, and 9 is run and marked. Any other value still adds a
                         // Test with all flags false.
-                        if (pd.progress == 0)
+                        if (pd.progress == CodeConstants.PROGRESS_NONE)
                         {
                             d.isSelect = false;
                         }
-                        else if (pd.progress == 1)
+                        else if (pd.progress == CodeConstants.PROGRESS_SELECTED)
                         {
                             d.isSelect = true;
                             // 1検査でも未実施があればfalseに
@@ -89,14 +89,14 @@ namespace WAVESCommonLib.src.dto.db
                                 tmp.endSaiten = false;
                             }
                         }
-                        else if (pd.progress == 2)
+                        else if (pd.progress == CodeConstants.PROGRESS_MARK)
                         {
                             d.isRun = true;
                             d.isSelect = true;
                             d.isMarked = false;
                             tmp.endSaiten = false;
                         }
-                        else if (pd.progress == 9)
+                        else if (pd.progress == CodeConstants.PROGRESS_COMPLETE)
                         {
                             d.isMarked = true;
                             d.isSelect = true;

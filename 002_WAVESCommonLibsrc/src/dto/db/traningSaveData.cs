@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using WAVESCommonLib.src.common.constants;
 using WAVESCommonLib.src.common.ExtensionMethods;
 
 namespace WAVESCommonLib.src.dto.db
@@ -75,13 +76,13 @@ namespace WAVESCommonLib.src.dto.db
             // matches.
             if (nowLevel == progressList[0].level && nowLevel == progressList[1].level)
             {
-                if (progressList[0].isPerfect == 1 && progressList[1].isPerfect == 1 && nowAnswer == 1)
+                if (progressList[0].isPerfect == TraningConstants.PERFECT && progressList[1].isPerfect == TraningConstants.PERFECT && nowAnswer == TraningConstants.PERFECT)
                 {
                     //連続正解だった場合、講師をあげる
                     nextLevel = nowLevel + 1;
                     isLevelUp = true;
                 }
-                else if (progressList[0].isPerfect == 0 && progressList[1].isPerfect == 0 && nowAnswer == 0)
+                else if (progressList[0].isPerfect == TraningConstants.BAD && progressList[1].isPerfect == TraningConstants.BAD && nowAnswer == TraningConstants.BAD)
                 {
                     //連続不正解だった場合、講師をさげる
                     nextLevel = nowLevel - 1;

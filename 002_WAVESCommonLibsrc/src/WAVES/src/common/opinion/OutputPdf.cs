@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows;
+using WAVESCommonLib.src.common.constants;
 using WAVESCommonLib.src.dto.page;
 using System.Linq;
 using Newtonsoft.Json;
@@ -248,7 +249,7 @@ namespace WAVES.src.common.opinion
             x += w;
             w = 25;
             // Any sex code other than 1 prints as female.
-            string sei = profile.student_sex == 1 ? "男" : "女";
+            string sei = profile.student_sex == CodeConstants.CODE_SEX_MALE ? "男" : "女";
             this.drawString(sei, new XRect(x, y, w, 17));
             // 学年 組 番
             x += w;
