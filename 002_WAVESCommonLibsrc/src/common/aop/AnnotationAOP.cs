@@ -94,7 +94,7 @@ namespace WAVESCommonLib.src.common.aop
         /// </summary>
         private static Boolean isAutoLoggingMethod(IMethodMessage callMsg)
         {
-            var attributes = (Attribute[])callMsg.MethodBase.GetCustomAttributes();
+            var attributes = callMsg.MethodBase.GetCustomAttributes();
             foreach (var attribute in attributes)
             {
                 AutoLoggingAttribute auto = attribute as AutoLoggingAttribute;

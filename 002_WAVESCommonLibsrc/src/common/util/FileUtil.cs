@@ -171,14 +171,11 @@ namespace WAVESCommonLib.src.common.util
                 setOpinionFileCopy(resourcesPath, fileName, getSaveDataPath() + "opinion\\");
             }
 
-            string fileNameOutHome = "diffAppearanceRate.json";
-            setOpinionFileCopy(resourcesPath, fileNameOutHome, getSaveDataPath() + "opinion\\");
+            setOpinionFileCopy(resourcesPath, "diffAppearanceRate.json", getSaveDataPath() + "opinion\\");
 
-            string fileNames = "exponentParcentile.json";
-            setOpinionFileCopy(resourcesPath, fileNames, getSaveDataPath() + "opinion\\");
+            setOpinionFileCopy(resourcesPath, "exponentParcentile.json", getSaveDataPath() + "opinion\\");
 
-            string fileNameOpinionDocumentHyouka = "opinionDocumentHyouka.json";
-            setOpinionFileCopy(resourcesPath, fileNameOpinionDocumentHyouka, getSaveDataPath() + "opinion\\");
+            setOpinionFileCopy(resourcesPath, "opinionDocumentHyouka.json", getSaveDataPath() + "opinion\\");
         }
 
         private static void setOpinionFileCopy(string resourcesPath, string fileName, string saveFilePath)

@@ -16,7 +16,7 @@ namespace WAVESCommonLib.src.common.util
             int count = dataList.Count;
 
             // ページカウント(最大値)
-            int maxPageCount = (int)(count / perPage);
+            int maxPageCount = count / perPage;
             // Rounds up. For example, 23 records at 10 per page gives 2 + 1 = 3 pages.
             maxPageCount += (count % perPage != 0) ? 1 : 0;
 

@@ -79,12 +79,12 @@ namespace WAVESCommonLib.src.dto.db {
             this.answer_no = (int)res["answer_no"];
             this.currect_result = (int)res["currect_result"];
             this.answer_result = (int)res["answer_result"];
-            this.passed_time = ((object)res["passed_time"]).ToString();
+            this.passed_time = res["passed_time"].ToString();
             this.ability = (double)res["ability"];
             this.discernment = (double)res["discernment"];
             this.difficulty = (double)res["difficulty"];
             this.likelihood = (double)res["likelihood"];
-            this.task_id = ((object)res["task_id"]).ToString();
+            this.task_id = res["task_id"].ToString();
             this.estimated_ability = (double)res["estimated_ability"];
         }
         /// <summary>

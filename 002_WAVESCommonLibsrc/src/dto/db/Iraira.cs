@@ -165,14 +165,14 @@ namespace WAVESCommonLib.src.dto.db
             Iraira.profile_id = profile_id;
             Iraira.add_date = add_date;
             Iraira.ser = ser;
-            Iraira.level = Convert.ToInt32(answer.level);
+            Iraira.level = answer.level;
             // TotalMilliseconds is a double, so a fractional time keeps its decimals in the text,
             // e.g. "1500.5".
             Iraira.passed_time = Convert.ToString(answer.passedTime.TotalMilliseconds);
-            Iraira.ng_count = Convert.ToInt32(answer.ngCount);
+            Iraira.ng_count = answer.ngCount;
             Iraira.is_Chase = Convert.ToInt32(answer.isChase);
-            Iraira.block_ng_count = Convert.ToInt32(answer.blockNgCount);
-            Iraira.result = Convert.ToInt32(answer.isPerfect);
+            Iraira.block_ng_count = answer.blockNgCount;
+            Iraira.result = answer.isPerfect;
             Iraira.app_version = app_version;
             return Iraira;
         }
