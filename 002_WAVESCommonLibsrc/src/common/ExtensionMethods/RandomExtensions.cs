@@ -114,8 +114,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -130,8 +130,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -220,8 +220,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -236,8 +236,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -252,8 +252,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -275,8 +275,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -315,8 +315,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }
@@ -331,8 +331,8 @@ namespace WAVESCommonLib.src.common.ExtensionMethods
             int selectorCount = selector.Count();
             for (int i = 0; i < selectorCount; i++)
             {
-                int sca = selector.Count();
-                int randomVal = cRandom.Next(sca);
+                int remainingCount = selector.Count();
+                int randomVal = cRandom.Next(remainingCount);
                 randomList.Add(selector[randomVal]);
                 selector.RemoveAt(randomVal);
             }

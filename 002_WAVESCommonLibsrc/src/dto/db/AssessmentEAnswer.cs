@@ -48,24 +48,24 @@ namespace WAVESCommonLib.src.dto.db
             foreach (var answerInfo in answerList)
             {
                 //配列データ生成
-                AssessmentEAnswer dB = new AssessmentEAnswer();
-                dB.profile_id = profile_id;
-                dB.assessment_count = assessment_count;
-                dB.answer_type = answer_type;
-                dB.question_no = question_no;
-                dB.answer_no = answer_no;
+                AssessmentEAnswer dto = new AssessmentEAnswer();
+                dto.profile_id = profile_id;
+                dto.assessment_count = assessment_count;
+                dto.answer_type = answer_type;
+                dto.question_no = question_no;
+                dto.answer_no = answer_no;
 
                 //結果リストにセット
-                dB.ser = count;
+                dto.ser = count;
                 // Each line must carry at least two indexes; index 0 is the start point and index
                 // 1 the end point, and any further indexes are ignored. A shorter array throws
                 // before the row is added.
-                dB.answer_result_from = answerInfo.answerIndexes[0];
-                dB.answer_result_to = answerInfo.answerIndexes[1];
-                dB.line_or_eraser_flg = answerInfo.line_or_eraser_flg;
+                dto.answer_result_from = answerInfo.answerIndexes[0];
+                dto.answer_result_to = answerInfo.answerIndexes[1];
+                dto.line_or_eraser_flg = answerInfo.line_or_eraser_flg;
 
                 count++;
-                rtn.Add(dB);
+                rtn.Add(dto);
             }
 
             return rtn;
@@ -219,21 +219,21 @@ namespace WAVESCommonLib.src.dto.db
                 //取得したデータを配列にセット
                 while (reader.Read())
                 {
-                    var dB = new AssessmentEAnswer();
-                    dB.profile_id = System.Convert.ToInt32(reader["profile_id"]);
-                    dB.assessment_count = System.Convert.ToInt32(reader["assessment_count"]);
+                    var dto = new AssessmentEAnswer();
+                    dto.profile_id = System.Convert.ToInt32(reader["profile_id"]);
+                    dto.assessment_count = System.Convert.ToInt32(reader["assessment_count"]);
                     // The type is not stored in the table, so it is set to E for every row read
                     // back.
-                    dB.assessment_type = "E";
-                    dB.answer_type = System.Convert.ToInt32(reader["answer_type"]);
-                    dB.question_no = System.Convert.ToInt32(reader["question_no"]);
-                    dB.answer_no = System.Convert.ToInt32(reader["answer_no"]);
-                    dB.ser = System.Convert.ToInt32(reader["ser"]);
-                    dB.answer_result_from = System.Convert.ToInt32(reader["answer_result_from"]);
-                    dB.answer_result_to = System.Convert.ToInt32(reader["answer_result_to"]);
-                    dB.line_or_eraser_flg = System.Convert.ToInt32(reader["line_or_eraser_flg"]);
+                    dto.assessment_type = "E";
+                    dto.answer_type = System.Convert.ToInt32(reader["answer_type"]);
+                    dto.question_no = System.Convert.ToInt32(reader["question_no"]);
+                    dto.answer_no = System.Convert.ToInt32(reader["answer_no"]);
+                    dto.ser = System.Convert.ToInt32(reader["ser"]);
+                    dto.answer_result_from = System.Convert.ToInt32(reader["answer_result_from"]);
+                    dto.answer_result_to = System.Convert.ToInt32(reader["answer_result_to"]);
+                    dto.line_or_eraser_flg = System.Convert.ToInt32(reader["line_or_eraser_flg"]);
 
-                    aList.Add(dB);
+                    aList.Add(dto);
                 }
             }
 
@@ -337,8 +337,8 @@ namespace WAVESCommonLib.src.dto.db
         /// </summary>
         public override List<AssessmentBaseDto> getResultData(SQLiteConnection conn, int profile_id, int assessment_count, string type)
         {
-            List<AssessmentBaseDto> dB = new List<AssessmentBaseDto>();
-            return dB;
+            List<AssessmentBaseDto> dto = new List<AssessmentBaseDto>();
+            return dto;
         }
 
         /// <summary>

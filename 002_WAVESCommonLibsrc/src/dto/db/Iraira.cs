@@ -142,18 +142,18 @@ namespace WAVESCommonLib.src.dto.db
         /// </summary>
         public static Iraira convertDtoByJObject(int profile_id, JObject res)
         {
-            var Iraira = new Iraira();
-            Iraira.profile_id = profile_id;
-            Iraira.add_date = (string)res["add_date"];
-            Iraira.ser = (int)res["ser"];
-            Iraira.level = (int)res["level"];
-            Iraira.passed_time = (string)res["passed_time"];
-            Iraira.ng_count = (int)res["ng_count"];
-            Iraira.is_Chase = (int)res["is_Chase"];
-            Iraira.block_ng_count = (int)res["block_ng_count"];
-            Iraira.result = (int)res["result"];
-            Iraira.app_version = (string)res["app_version"];
-            return Iraira;
+            var iraira = new Iraira();
+            iraira.profile_id = profile_id;
+            iraira.add_date = (string)res["add_date"];
+            iraira.ser = (int)res["ser"];
+            iraira.level = (int)res["level"];
+            iraira.passed_time = (string)res["passed_time"];
+            iraira.ng_count = (int)res["ng_count"];
+            iraira.is_Chase = (int)res["is_Chase"];
+            iraira.block_ng_count = (int)res["block_ng_count"];
+            iraira.result = (int)res["result"];
+            iraira.app_version = (string)res["app_version"];
+            return iraira;
         }
 
         /// <summary>
@@ -161,20 +161,20 @@ namespace WAVESCommonLib.src.dto.db
         /// </summary>
         public static Iraira convertDtoByAnswerIrairaMeiro(int profile_id, string add_date, int ser, AnswerIrairaMeiro answer, string app_version)
         {
-            var Iraira = new Iraira();
-            Iraira.profile_id = profile_id;
-            Iraira.add_date = add_date;
-            Iraira.ser = ser;
-            Iraira.level = answer.level;
+            var iraira = new Iraira();
+            iraira.profile_id = profile_id;
+            iraira.add_date = add_date;
+            iraira.ser = ser;
+            iraira.level = answer.level;
             // TotalMilliseconds is a double, so a fractional time keeps its decimals in the text,
             // e.g. "1500.5".
-            Iraira.passed_time = Convert.ToString(answer.passedTime.TotalMilliseconds);
-            Iraira.ng_count = answer.ngCount;
-            Iraira.is_Chase = Convert.ToInt32(answer.isChase);
-            Iraira.block_ng_count = answer.blockNgCount;
-            Iraira.result = answer.isPerfect;
-            Iraira.app_version = app_version;
-            return Iraira;
+            iraira.passed_time = Convert.ToString(answer.passedTime.TotalMilliseconds);
+            iraira.ng_count = answer.ngCount;
+            iraira.is_Chase = Convert.ToInt32(answer.isChase);
+            iraira.block_ng_count = answer.blockNgCount;
+            iraira.result = answer.isPerfect;
+            iraira.app_version = app_version;
+            return iraira;
         }
 
         /// <summary>

@@ -133,16 +133,16 @@ namespace WAVESCommonLib.src.dto.db
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    Katachi klab = new Katachi();
-                    klab.profile_id = Convert.ToInt32(reader["profile_id"]);
-                    klab.add_date = Convert.ToString(reader["add_date"]);
-                    klab.ser = Convert.ToInt32(reader["ser"]);
-                    klab.level = Convert.ToInt32(reader["level"]);
-                    klab.type = Convert.ToInt32(reader["type"]);
-                    klab.passed_time = Convert.ToString(reader["passed_time"]);
-                    klab.result = Convert.ToInt32(reader["result"]);
-                    klab.app_version = Convert.ToString(reader["app_version"]);
-                    results.Add(klab);
+                    Katachi katachi = new Katachi();
+                    katachi.profile_id = Convert.ToInt32(reader["profile_id"]);
+                    katachi.add_date = Convert.ToString(reader["add_date"]);
+                    katachi.ser = Convert.ToInt32(reader["ser"]);
+                    katachi.level = Convert.ToInt32(reader["level"]);
+                    katachi.type = Convert.ToInt32(reader["type"]);
+                    katachi.passed_time = Convert.ToString(reader["passed_time"]);
+                    katachi.result = Convert.ToInt32(reader["result"]);
+                    katachi.app_version = Convert.ToString(reader["app_version"]);
+                    results.Add(katachi);
                 }
             }
 
@@ -222,18 +222,18 @@ namespace WAVESCommonLib.src.dto.db
         {
             for (int i = 1; i <= 3; i++)
             {
-                Katachi klab = new Katachi();
+                Katachi katachi = new Katachi();
                 // Each row reads the clock separately, so a second boundary can split the three
                 // rows across two add_date values.
-                klab.add_date = DateTime.Now.ToString("yyyyMMddHHmmss");
-                klab.app_version = version;
-                klab.level = level;
-                klab.profile_id = profile_id;
-                klab.result = 1;
-                klab.ser = i;
-                klab.type = key;
+                katachi.add_date = DateTime.Now.ToString("yyyyMMddHHmmss");
+                katachi.app_version = version;
+                katachi.level = level;
+                katachi.profile_id = profile_id;
+                katachi.result = 1;
+                katachi.ser = i;
+                katachi.type = key;
 
-                klab.insert(conn);
+                katachi.insert(conn);
             }
         }
    }

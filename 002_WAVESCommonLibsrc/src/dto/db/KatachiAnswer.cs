@@ -143,16 +143,16 @@ namespace WAVESCommonLib.src.dto.db
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    KatachiAnswer klab = new KatachiAnswer();
-                    klab.profile_id = Convert.ToInt32(reader["profile_id"]);
-                    klab.add_date = Convert.ToString(reader["add_date"]);
-                    klab.ser = Convert.ToInt32(reader["ser"]);
-                    klab.type = Convert.ToInt32(reader["type"]);
-                    klab.question1 = Convert.ToString(reader["question1"]);
-                    klab.question2 = Convert.ToString(reader["question2"]);
-                    klab.answer1 = Convert.ToString(reader["answer1"]);
-                    klab.answer2 = Convert.ToString(reader["answer2"]);
-                    results.Add(klab);
+                    KatachiAnswer katachiAnswer = new KatachiAnswer();
+                    katachiAnswer.profile_id = Convert.ToInt32(reader["profile_id"]);
+                    katachiAnswer.add_date = Convert.ToString(reader["add_date"]);
+                    katachiAnswer.ser = Convert.ToInt32(reader["ser"]);
+                    katachiAnswer.type = Convert.ToInt32(reader["type"]);
+                    katachiAnswer.question1 = Convert.ToString(reader["question1"]);
+                    katachiAnswer.question2 = Convert.ToString(reader["question2"]);
+                    katachiAnswer.answer1 = Convert.ToString(reader["answer1"]);
+                    katachiAnswer.answer2 = Convert.ToString(reader["answer2"]);
+                    results.Add(katachiAnswer);
                 }
             }
 

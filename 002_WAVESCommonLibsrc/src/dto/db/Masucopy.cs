@@ -123,15 +123,15 @@ namespace WAVESCommonLib.src.dto.db
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    Masucopy klab = new Masucopy();
-                    klab.profile_id = Convert.ToInt32(reader["profile_id"]);
-                    klab.add_date = Convert.ToString(reader["add_date"]);
-                    klab.ser = Convert.ToInt32(reader["ser"]);
-                    klab.level = Convert.ToInt32(reader["level"]);
-                    klab.passed_time = Convert.ToString(reader["passed_time"]);
-                    klab.result = Convert.ToInt32(reader["result"]);
-                    klab.app_version = Convert.ToString(reader["app_version"]);
-                    results.Add(klab);
+                    Masucopy masucopy = new Masucopy();
+                    masucopy.profile_id = Convert.ToInt32(reader["profile_id"]);
+                    masucopy.add_date = Convert.ToString(reader["add_date"]);
+                    masucopy.ser = Convert.ToInt32(reader["ser"]);
+                    masucopy.level = Convert.ToInt32(reader["level"]);
+                    masucopy.passed_time = Convert.ToString(reader["passed_time"]);
+                    masucopy.result = Convert.ToInt32(reader["result"]);
+                    masucopy.app_version = Convert.ToString(reader["app_version"]);
+                    results.Add(masucopy);
                 }
             }
 
@@ -200,17 +200,17 @@ namespace WAVESCommonLib.src.dto.db
         {
             for (int i = 0; i <= 3; i++)
             {
-                Masucopy klab = new Masucopy();
+                Masucopy masucopy = new Masucopy();
                 // The clock is read once per row, so the rows may carry two different add_date
                 // values if a second passes between them.
-                klab.add_date = DateTime.Now.ToString("yyyyMMddHHmmss");
-                klab.app_version = version;
-                klab.level = level;
-                klab.profile_id = profile_id;
-                klab.result = 1;
-                klab.ser = i;
+                masucopy.add_date = DateTime.Now.ToString("yyyyMMddHHmmss");
+                masucopy.app_version = version;
+                masucopy.level = level;
+                masucopy.profile_id = profile_id;
+                masucopy.result = 1;
+                masucopy.ser = i;
 
-                klab.insert(conn);
+                masucopy.insert(conn);
             }
         }
     }

@@ -138,14 +138,14 @@ namespace WAVESCommonLib.src.dto.db
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    MasucopyAnswer klab = new MasucopyAnswer();
-                    klab.profile_id = Convert.ToInt32(reader["profile_id"]);
-                    klab.add_date = Convert.ToString(reader["add_date"]);
-                    klab.ser = Convert.ToInt32(reader["ser"]);
-                    klab.no = Convert.ToInt32(reader["no"]);
-                    klab.question = Convert.ToInt32(reader["question"]);
-                    klab.answer = Convert.ToString(reader["answer"]);
-                    results.Add(klab);
+                    MasucopyAnswer masucopyAnswer = new MasucopyAnswer();
+                    masucopyAnswer.profile_id = Convert.ToInt32(reader["profile_id"]);
+                    masucopyAnswer.add_date = Convert.ToString(reader["add_date"]);
+                    masucopyAnswer.ser = Convert.ToInt32(reader["ser"]);
+                    masucopyAnswer.no = Convert.ToInt32(reader["no"]);
+                    masucopyAnswer.question = Convert.ToInt32(reader["question"]);
+                    masucopyAnswer.answer = Convert.ToString(reader["answer"]);
+                    results.Add(masucopyAnswer);
                 }
             }
 

@@ -17,36 +17,36 @@ namespace WAVESCommonLib.src.dto.db
         {
             // Builds a new object by copying each field; a field added to Profile stays at its
             // default here unless it is copied too.
-            ProfileExt su = new ProfileExt();
-            su.s_profile_id = p.s_profile_id;
-            su.profile_id = p.profile_id;
-            su.student_id = p.student_id;
-            su.student_nick_name = p.student_nick_name;
-            su.student_birthday_year = p.student_birthday_year;
-            su.student_birthday_month = p.student_birthday_month;
-            su.student_birthday_day = p.student_birthday_day;
-            su.student_sex = p.student_sex;
-            su.student_grade = p.student_grade;
-            su.student_class = p.student_class;
-            su.student_attendance_number = p.student_attendance_number;
+            ProfileExt ext = new ProfileExt();
+            ext.s_profile_id = p.s_profile_id;
+            ext.profile_id = p.profile_id;
+            ext.student_id = p.student_id;
+            ext.student_nick_name = p.student_nick_name;
+            ext.student_birthday_year = p.student_birthday_year;
+            ext.student_birthday_month = p.student_birthday_month;
+            ext.student_birthday_day = p.student_birthday_day;
+            ext.student_sex = p.student_sex;
+            ext.student_grade = p.student_grade;
+            ext.student_class = p.student_class;
+            ext.student_attendance_number = p.student_attendance_number;
             // Values are joined without padding, for example 2015, 4 and 3 give "2015/4/3".
-            su.dispStudentBirthday = su.student_birthday_year + "/" + su.student_birthday_month + "/" + su.student_birthday_day;
+            ext.dispStudentBirthday = ext.student_birthday_year + "/" + ext.student_birthday_month + "/" + ext.student_birthday_day;
             // Only 1 and 2 map to a label, and any other value shows as empty text.
-            if (su.student_sex == CodeConstants.CODE_SEX_MALE)
-                su.dispStudentSex = "男";
-            else if (su.student_sex == CodeConstants.CODE_SEX_FEMALE)
-                su.dispStudentSex = "女";
+            if (ext.student_sex == CodeConstants.CODE_SEX_MALE)
+                ext.dispStudentSex = "男";
+            else if (ext.student_sex == CodeConstants.CODE_SEX_FEMALE)
+                ext.dispStudentSex = "女";
             else
-                su.dispStudentSex = "";
+                ext.dispStudentSex = "";
             // For example grade 2, class 3 and number 15 give "2年3組15番".
-            su.dispStudentClass = su.student_grade + "年" + su.student_class + "組" + su.student_attendance_number + "番";
-            su.add_date = p.add_date;
-            su.del_flg = p.del_flg;
-            su.demo_flg = p.demo_flg;
+            ext.dispStudentClass = ext.student_grade + "年" + ext.student_class + "組" + ext.student_attendance_number + "番";
+            ext.add_date = p.add_date;
+            ext.del_flg = p.del_flg;
+            ext.demo_flg = p.demo_flg;
 
-            su.LastTrainingDateTime = p.LastTrainingDateTime;
+            ext.LastTrainingDateTime = p.LastTrainingDateTime;
 
-            return su;
+            return ext;
         }
         public string dispStudentSex { get; set; } = "";
         public string dispStudentBirthday { get; set; } = "";

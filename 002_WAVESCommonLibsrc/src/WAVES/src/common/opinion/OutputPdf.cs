@@ -46,7 +46,7 @@ namespace WAVES.src.common.opinion
             string path = "pack://application:,,,/Resources/template/template.pdf";
 
 
-            string canvasbackground;
+            string result;
             // The template is read from a WPF pack resource, so the call needs a running
             // Application with that resource; a missing resource returns null and throws here.
             using (Stream st = Application.GetResourceStream(new Uri(path)).Stream)
@@ -54,9 +54,9 @@ namespace WAVES.src.common.opinion
                 PdfDocument document = PdfReader.Open(st);
                 // A new instance is used for each report because the graphics context and the
                 // assessmentComp field are per-instance state.
-                canvasbackground = new OutputPdf().createPDF(opinionResultFile, opinionPdfFile, document, true);
+                result = new OutputPdf().createPDF(opinionResultFile, opinionPdfFile, document, true);
             }
-            return canvasbackground;
+            return result;
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace WAVES.src.common.opinion
             double x = 55.9, y = 668, width = 17.2, height = 8;
 
             // This key order places the two pass columns before the two ratio columns, unlike the
-            // score table, and the grouping in drowLines depends on this exact order.
+            // score table, and the grouping in drawHyokatenLines depends on this exact order.
             for (int row = 0; row < 13; row++)
             {
                 string key = keyAry[row];
@@ -380,9 +380,9 @@ namespace WAVES.src.common.opinion
                 string hyoka = conversionDict[key].hyokaten;
                 if (!string.IsNullOrEmpty(hyoka))
                 {
-                    // getY returns the top edge of the 5-unit marker; the line point is set to its
-                    // centre so lines meet the middle of each marker.
-                    a_offsetY = this.getY(hyoka);
+                    // getHyokatenY returns the top edge of the 5-unit marker; the line point is set
+                    // to its centre so lines meet the middle of each marker.
+                    a_offsetY = this.getHyokatenY(hyoka);
 
                     this.drawRectangle(new XSolidBrush(grafColor1), new XRect(a_offsetX, a_offsetY, a_width, a_width));
 
@@ -393,7 +393,7 @@ namespace WAVES.src.common.opinion
                 a_offsetX += a_width2 + 7.6;
             }
             XPen aPen = new XPen(grafColor1) { Width = 2, DashStyle = XDashStyle.Solid };
-            this.drowLines(aPen, aPoints);
+            this.drawHyokatenLines(aPen, aPoints);
 
             // The two earlier results are read from the first and second entries of
             // diffResultDetail; fewer than two entries throws here, and any missing key throws in
@@ -418,7 +418,7 @@ namespace WAVES.src.common.opinion
                 string hyoka = conversionDict1[key].hyokaten;
                 if (!string.IsNullOrEmpty(hyoka))
                 {
-                    b_offsetY = this.getY(hyoka);
+                    b_offsetY = this.getHyokatenY(hyoka);
 
                     this.drawEllipse(new XSolidBrush(grafColor2), new XRect(b_offsetX, b_offsetY, b_width, b_width));
                     
@@ -428,7 +428,7 @@ namespace WAVES.src.common.opinion
                 b_offsetX += b_width2 + 7.6;
             }
             XPen bPen = new XPen(grafColor2) { DashStyle = XDashStyle.Solid, Width = 1 };
-            this.drowLines(bPen, bPoints);
+            this.drawHyokatenLines(bPen, bPoints);
 
             Dictionary<string, OpinionOutputConversionValues> conversionDict2 = opinionResultDetailList[1].conversion;
             double d_width = 17.2, d_height = 8.5, d_x = 55.9, d_y = 762;
@@ -450,7 +450,7 @@ namespace WAVES.src.common.opinion
                 string hyoka = conversionDict2[key].hyokaten;
                 if (!string.IsNullOrEmpty(hyoka))
                 {
-                    c_offsetY = this.getY(hyoka);
+                    c_offsetY = this.getHyokatenY(hyoka);
                     // The triangle is 6 wide with its apex at the horizontal centre, spanning from
                     // y - 1.5 to y + 4.5 around the value's y.
                     XPoint[] points = new XPoint[] {
@@ -468,11 +468,11 @@ namespace WAVES.src.common.opinion
                 c_offsetX += c_width3 + 7.6;
             }
             XPen cPen = new XPen(grafColor3) { Width = 1, DashStyle = XDashStyle.Dash, DashPattern = new double[] { 3, 3 } };
-            this.drowLines(cPen, cPoints);
+            this.drawHyokatenLines(cPen, cPoints);
 
         }
 
-        private void drowLines(XPen pen, Point[] data)
+        private void drawHyokatenLines(XPen pen, Point[] data)
         {
             // Point is a struct, so unset slots stay at X = 0 and X != 0 means "this value was
             // plotted". A segment is drawn only when both ends were plotted, so a blank score
@@ -522,7 +522,7 @@ namespace WAVES.src.common.opinion
             }
         }
 
-        private void drowLines2(XPen pen, Point[] data)
+        private void drawExponentLines(XPen pen, Point[] data)
         {
             // Joins all five index points in sequence (0-1-2-3-4), skipping any pair where either
             // end was not plotted. Only the first five slots of the array are read.
@@ -544,7 +544,7 @@ namespace WAVES.src.common.opinion
             }
         }
         
-        private double getY(string hyouka)
+        private double getHyokatenY(string hyouka)
         {
             double ret = 0;
 
@@ -560,7 +560,7 @@ namespace WAVES.src.common.opinion
             return ret;
         }
 
-        private double getY2(string exponent)
+        private double getExponentY(string exponent)
         {
             double ret = 0;
 
@@ -598,7 +598,8 @@ namespace WAVES.src.common.opinion
             }
 
             double a_width = 5, a_width2 = 29.3, a_offsetX = 430, a_offsetY = 0;
-            // Sized 13 although only five slots are filled; drowLines2 reads only the first five.
+            // Sized 13 although only five slots are filled; drawExponentLines reads only the first
+            // five.
             Point[] aPoints = new Point[13];
             for (int row = 0; row < 5; row++)
             {
@@ -607,7 +608,7 @@ namespace WAVES.src.common.opinion
 
                 if (!string.IsNullOrEmpty(exponent))
                 {
-                    a_offsetY = this.getY2(exponent);
+                    a_offsetY = this.getExponentY(exponent);
 
                     this.drawRectangle(new XSolidBrush(grafColor1), new XRect(a_offsetX, a_offsetY, a_width, a_width));
 
@@ -618,7 +619,7 @@ namespace WAVES.src.common.opinion
                 a_offsetX += a_width2;
             }
             XPen aPen = new XPen(grafColor1) { Width = 2, DashStyle = XDashStyle.Solid };
-            this.drowLines2(aPen, aPoints);
+            this.drawExponentLines(aPen, aPoints);
 
             Dictionary<string, OpinionOutputExponentValues> exponentDict1 = opinionResultDetailList[0].exponent;
             double c_width = 17.2, c_height = 9, c_x = 424, c_y = 744;
@@ -641,7 +642,7 @@ namespace WAVES.src.common.opinion
 
                 if (!string.IsNullOrEmpty(exponent))
                 {
-                    b_offsetY = this.getY2(exponent);
+                    b_offsetY = this.getExponentY(exponent);
 
                     this.drawEllipse(new XSolidBrush(grafColor2), new XRect(b_offsetX, b_offsetY, b_width, b_width));
 
@@ -651,7 +652,7 @@ namespace WAVES.src.common.opinion
                 b_offsetX += b_width2;
             }
             XPen bPen = new XPen(grafColor2) { Width = 1, DashStyle = XDashStyle.Solid };
-            this.drowLines2(bPen, bPoints);
+            this.drawExponentLines(bPen, bPoints);
 
             Dictionary<string, OpinionOutputExponentValues> exponentDict2 = opinionResultDetailList[1].exponent;
             double d_width = 17.2, d_height = 8.5, d_x = 424, d_y = 762;
@@ -673,7 +674,7 @@ namespace WAVES.src.common.opinion
                 string exponent = exponentDict2[key].exponent;
                 if (!string.IsNullOrEmpty(exponent))
                 {
-                    c_offsetY = this.getY2(exponent);
+                    c_offsetY = this.getExponentY(exponent);
                     XPoint[] points = new XPoint[] {
                         new XPoint(c_offsetX, c_offsetY + c_width2 - width_ctri / 2),
                         new XPoint(c_offsetX + c_width2, c_offsetY + c_width2 - width_ctri / 2),
@@ -687,7 +688,7 @@ namespace WAVES.src.common.opinion
                 c_offsetX += c_width3;
             }
             XPen cPen = new XPen(grafColor3) { Width = 1, DashStyle = XDashStyle.Dash, DashPattern = new double[] { 3, 3 } };
-            this.drowLines2(cPen, cPoints);
+            this.drawExponentLines(cPen, cPoints);
         }
 
         /// <summary>
